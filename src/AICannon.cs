@@ -30,7 +30,7 @@ public class AICannon : MonoBehaviour
  // Dead enemies are dropped so the cannon picks a new target next step.
  if(targetEnemy.GetComponent<EnemyThird>() && targetEnemy.GetComponent<EnemyThird>().health <= 0)
      targetEnemy = null;
- if(targetEnemy.GetComponent<EnemyThirdZepSmall>() && targetEnemy.GetComponent<EnemyThirdZepSmall>().health <= 0)
+ if(targetEnemy && targetEnemy.GetComponent<EnemyThirdZepKlein>() && targetEnemy.GetComponent<EnemyThirdZepKlein>().health <= 0)
      targetEnemy = null;
  transform.LookAt(targetEnemy);
  counter -=  1;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class EnemyThirdEasy : MonoBehaviour
+public class EnemyThirdEasy : EnemyThird
 {
 		public GameObject playerOne = null;
 	
@@ -15,7 +15,6 @@ public class EnemyThirdEasy : MonoBehaviour
 		public float planeneigung = 0;
 	
 		public int shootcooldown = 0;
-		public int health = 100;
 		public float downwards = 0.05f;
 	
 		public bool locked	=	false;

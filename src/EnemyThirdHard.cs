@@ -1,6 +1,6 @@
 using UnityEngine;
 [System.Serializable]
-public class EnemyThirdHard : MonoBehaviour
+public class EnemyThirdHard : EnemyThird
 	{
 	public GameObject playerOne;
 	public GameObject currentTarget;
@@ -11,7 +11,6 @@ public class EnemyThirdHard : MonoBehaviour
 	public float planerotation = 0.5f;
 	public float planeneigung = 0f;
 	public int shootcooldown = 0;
-	public int health = 100;
 	public float downwards = 0.05f;
 	public bool locked = false;
 	public int lockedcounter = 80;

@@ -355,7 +355,7 @@ public void Payoff(int place)
 
 if(place == 1)
 {
-GameObject.Find("MoneyManager").GetComponent<MoneyManager>().AddMoney(Mathf.Floor(setbet * 2.5f));
+GameObject.Find("MoneyManager").GetComponent<MoneyManager>().AddMoney((int)Mathf.Floor(setbet * 2.5f));
 GameObject.Find("PlaneNew").GetComponent<PlanebewegungRev>().raceactive = false;
 
 //Rewards
@@ -387,13 +387,13 @@ Shopmenu.GetComponent<GUIMenuShop>().shopArray[racethreeitemtype][4][racethreeit
 
 if(place == 2)
 {
-GameObject.Find("MoneyManager").GetComponent<MoneyManager>().AddMoney(Mathf.Floor(setbet * 1.2f));
+GameObject.Find("MoneyManager").GetComponent<MoneyManager>().AddMoney((int)Mathf.Floor(setbet * 1.2f));
 GameObject.Find("PlaneNew").GetComponent<PlanebewegungRev>().raceactive = false;
 }
 
 if(place == 3)
 {
-GameObject.Find("MoneyManager").GetComponent<MoneyManager>().AddMoney(Mathf.Floor(setbet * 0.6f));
+GameObject.Find("MoneyManager").GetComponent<MoneyManager>().AddMoney((int)Mathf.Floor(setbet * 0.6f));
 GameObject.Find("PlaneNew").GetComponent<PlanebewegungRev>().raceactive = false;
 }
 

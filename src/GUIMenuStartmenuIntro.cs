@@ -1,0 +1,7 @@
+/// <summary>
+/// The same menu for the intro flight's PlanebewegungRevIntro.
+/// </summary>
+[System.Serializable]
+public class GUIMenuStartmenuIntro : GUIMenuStartmenu
+{
+}
