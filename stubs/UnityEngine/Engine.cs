@@ -150,7 +150,8 @@ namespace UnityEngine
         /// <summary>Colliders whose spheres overlap get OnTriggerEnter on the first step, OnTriggerStay after.</summary>
         static void Triggers()
         {
-            var colliders = objects.Where(o => !o.destroyed)
+            // An object made during this step joins from the next, once its scripts have started.
+            var colliders = objects.Where(o => !o.destroyed && o.components.OfType<MonoBehaviour>().All(b => b.started))
                 .SelectMany(o => o.components.OfType<Collider>()).Where(c => !c.destroyed).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
