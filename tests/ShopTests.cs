@@ -111,7 +111,7 @@ public class ShopTests
     public void LockedPartStaysUnboughtUntilAnIslandUnlocksItAndTheUnlockIsSaved()
     {
         World.Reset();
-        var (rev, shop) = Day(Engines());
+        var (_, shop) = Day(Engines());
         GameObject.Find("IconShop").transform.position = new Vector3(0, 10, 100);
         var money = GameObject.Find("MoneyManager").GetComponent<MoneyManager>();
         money.money = 5000;
