@@ -388,14 +388,14 @@ public class Racescript : MonoBehaviour
 					{
 						if (secondfinished == flag)
 						{
-							UnityRuntimeServices.Invoke(GameObject.Find("HUDRaceSelector").GetComponent("RacingGuiscript"), "Payoff", new object[]
+							UnityRuntimeServices.Invoke(GameObject.Find("HUDRaceSelector").GetComponent("RacingGuiscript") ?? GameObject.Find("HUDRaceSelector").GetComponent("RacingGuiscriptRD2"), "Payoff", new object[]
 							{
 								3
 							}, typeof(MonoBehaviour));
 						}
 						else
 						{
-							UnityRuntimeServices.Invoke(GameObject.Find("HUDRaceSelector").GetComponent("RacingGuiscript"), "Payoff", new object[]
+							UnityRuntimeServices.Invoke(GameObject.Find("HUDRaceSelector").GetComponent("RacingGuiscript") ?? GameObject.Find("HUDRaceSelector").GetComponent("RacingGuiscriptRD2"), "Payoff", new object[]
 							{
 								2
 							}, typeof(MonoBehaviour));
@@ -403,7 +403,7 @@ public class Racescript : MonoBehaviour
 					}
 					else
 					{
-						UnityRuntimeServices.Invoke(GameObject.Find("HUDRaceSelector").GetComponent("RacingGuiscript"), "Payoff", new object[]
+						UnityRuntimeServices.Invoke(GameObject.Find("HUDRaceSelector").GetComponent("RacingGuiscript") ?? GameObject.Find("HUDRaceSelector").GetComponent("RacingGuiscriptRD2"), "Payoff", new object[]
 						{
 							1
 						}, typeof(MonoBehaviour));
@@ -447,6 +447,7 @@ public class Racescript : MonoBehaviour
 	{
 		racetime = 0f;
 		racecounter = 1;
+		firstfinished = secondfinished = thirdfinished = false;
 		if (racenumber == 1)
 		{
 			racearray = racearray1;
