@@ -309,9 +309,12 @@ namespace UnityEngine
         /// <summary>The key's name as the scripts spell it: "a", "1", "return", "joystick1button9".</summary>
         public static string Name(KeyCode key)
         {
+            if (names.TryGetValue(key, out var name)) return name;
             var text = key.ToString();
-            return text.StartsWith("Alpha") ? text.Substring(5) : text.ToLowerInvariant();
+            return names[key] = text.StartsWith("Alpha") ? text.Substring(5) : text.ToLowerInvariant();
         }
+
+        static readonly Dictionary<KeyCode, string> names = new Dictionary<KeyCode, string>();
 
         public static void SetKey(string name, bool pressed)
         {
