@@ -102,8 +102,8 @@ public class BulletskriptMissiles : MonoBehaviour
         // per step.
         transform.Translate(0, 0, myspeed);
         myspeed += 0.03f;
-        // Despawn beyond sqrt(20000), about 141 units, from the player. lifecounter is never
-        // incremented here, so only the distance check applies.
+        lifecounter = checked(lifecounter + 1);
+        // Despawn beyond sqrt(20000), about 141 units, from the player, or after 100 steps.
         if ((transform.position - playerOne.transform.position).sqrMagnitude > 20000 || lifecounter > 100)
         {
             UnityObject.Destroy(gameObject);
