@@ -30,20 +30,14 @@ public class FlyingTests
         Assert.True(box.position.z < 0);
         Assert.InRange(rev.playerOne.localEulerAngles.x, 270, 359);
 
-        Input.SetKey(KeyCode.Joystick1Button19, true);
-        Engine.Steps(50);
-        Input.SetKey(KeyCode.Joystick1Button19, false);
+        Hold(KeyCode.Joystick1Button19, 50);
         Assert.InRange(rev.myspeed, 0.6f, 0.7f);
 
-        Input.SetKey(KeyCode.Joystick1Button16, true);
-        Engine.Steps(100);
-        Input.SetKey(KeyCode.Joystick1Button16, false);
+        Hold(KeyCode.Joystick1Button16, 100);
         Assert.InRange(rev.myspeed, 0.19f, 0.22f);
 
         var before = box.position;
-        Input.SetKey(KeyCode.Joystick1Button18, true);
-        Engine.Steps(10);
-        Input.SetKey(KeyCode.Joystick1Button18, false);
+        Hold(KeyCode.Joystick1Button18, 10);
         Assert.Equal(2, Vector3.Dot(box.position - before, box.forward), 2);
         Assert.Empty(Engine.Errors);
     }
@@ -211,6 +205,13 @@ public class FlyingTests
         Assert.Equal(100, rev.health);
         Assert.False(rev.dies);
         Assert.Empty(Engine.Errors);
+    }
+
+    static void Hold(KeyCode key, int steps)
+    {
+        Input.SetKey(key, true);
+        Engine.Steps(steps);
+        Input.SetKey(key, false);
     }
 
     static void TapThrice(string key)

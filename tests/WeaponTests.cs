@@ -23,9 +23,7 @@ public class WeaponTests
 
         var enemy = Enemy(rev.transform.position + new Vector3(40, -2, 0), 180);
         rev.shoottype = 1;
-        Input.SetAxis("Fire", 1);
-        Engine.Step();
-        Input.Release();
+        FireOnce();
         Engine.Steps(15);
         Assert.Equal(20, enemy.health);
         Assert.Equal(0, Shots("Bullet"));
@@ -43,9 +41,7 @@ public class WeaponTests
         zeppelin.transform.rotation = Quaternion.Euler(90, 90, 0);
         zeppelin.shot = zeppelin.shotbig = World.Prefab("ZeppelinShot", collider: 0);
         rev.shoottype = 5;
-        Input.SetAxis("Fire", 1);
-        Engine.Step();
-        Input.Release();
+        FireOnce();
         Input.SetAxis("Horizontal", 1);
         Engine.Step();
         Assert.Same(zeppelin.gameObject, GameObject.Find("Missiles(Clone)").GetComponent<BulletskriptMissiles>().mytarget);
@@ -69,9 +65,7 @@ public class WeaponTests
         intro.Missile.GetComponent<BulletSkriptMissile>().explosion = explosion;
         Engine.Steps(25);
         var enemy = Enemy(intro.transform.position + new Vector3(50, 0, 10), 0);
-        Input.SetAxis("Fire", 1);
-        Engine.Step();
-        Input.Release();
+        FireOnce();
         var missile = GameObject.Find("Missile(Clone)").GetComponent<BulletSkriptMissile>();
         Engine.Steps(15);
         Assert.Same(enemy.gameObject, missile.currentTarget);
@@ -116,6 +110,13 @@ public class WeaponTests
         easy.healthcrate = World.Prefab("Healthcrate", "powerup", 0);
         easy.moneycrate = World.Prefab("Moneycrate", "powerup", 0);
         return easy;
+    }
+
+    static void FireOnce()
+    {
+        Input.SetAxis("Fire", 1);
+        Engine.Step();
+        Input.Release();
     }
 
     static int Shots(string name) =>
