@@ -41,7 +41,7 @@ namespace UnityEngine
 
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 
-        public static Vector3 Cross(Vector3 a, Vector3 b) =>
+        internal static Vector3 Cross(Vector3 a, Vector3 b) =>
             new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 
         public static float Angle(Vector3 from, Vector3 to)
@@ -81,7 +81,7 @@ namespace UnityEngine
         public static Quaternion Euler(float x, float y, float z) =>
             Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
 
-        public static Quaternion Euler(Vector3 angles) => Euler(angles.x, angles.y, angles.z);
+        internal static Quaternion Euler(Vector3 angles) => Euler(angles.x, angles.y, angles.z);
 
         static Quaternion Axis(float ax, float ay, float az, float degrees)
         {
@@ -124,7 +124,7 @@ namespace UnityEngine
         }
 
         /// <summary>The rotation whose z axis looks along forward, its y axis as near up as it can be.</summary>
-        public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+        internal static Quaternion LookRotation(Vector3 forward, Vector3 up)
         {
             var f = forward.normalized;
             if (f.sqrMagnitude == 0) return identity;
@@ -187,7 +187,7 @@ namespace UnityEngine
                 (float)(wa * a.z + wb * b.z), (float)(wa * a.w + wb * b.w)).Normalized();
         }
 
-        public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
+        internal static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
         internal Quaternion Normalized()
         {
@@ -216,7 +216,7 @@ namespace UnityEngine
 
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
-        public static Color white => new Color(1, 1, 1, 1);
+        internal static Color white => new Color(1, 1, 1, 1);
     }
 
     public struct Rect

@@ -233,7 +233,7 @@ namespace UnityEngine
             set => position0 = value;
         }
 
-        public Quaternion localRotation
+        internal Quaternion localRotation
         {
             get => rotation0;
             set => rotation0 = value.Normalized();
@@ -287,7 +287,7 @@ namespace UnityEngine
             value.children.Add(this);
         }
 
-        public Transform root => parentTransform == null ? this : parentTransform.root;
+        internal Transform root => parentTransform == null ? this : parentTransform.root;
 
         public Vector3 right => rotation * new Vector3(1, 0, 0);
         public Vector3 up => rotation * new Vector3(0, 1, 0);
