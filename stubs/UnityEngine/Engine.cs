@@ -220,15 +220,9 @@ namespace UnityEngine
             object Remap(object value) => value is Object o && map.TryGetValue(o, out var copy) ? copy : value;
             foreach (var pair in map.ToList())
                 if (pair.Key is GameObject original)
-                {
-                    var copy = (GameObject)pair.Value;
-                    for (int i = 1; i < original.components.Count; i++)
-                    {
-                        var part = original.components[i].Copy(Remap);
-                        copy.Attach(part);
-                        map[original.components[i]] = part;
-                    }
-                }
+                    foreach (var part in original.components.Skip(1))
+                        map[part] = ((GameObject)pair.Value).Attach(part.Copy());
+            // References into the copied tree now point at the copy.
             foreach (var pair in map.ToList())
                 if (pair.Key is Component component && !(component is Transform))
                 {

@@ -111,7 +111,7 @@ namespace UnityEngine
         }
 
         /// <summary>Makes a copy of this component's state for a cloned object.</summary>
-        internal virtual Component Copy(Func<object, object> remap)
+        internal virtual Component Copy()
         {
             var copy = (Component)Activator.CreateInstance(GetType(), true);
             foreach (var field in GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
@@ -119,13 +119,7 @@ namespace UnityEngine
                 // Like the engine's serialisation: public fields of the types it keeps are copied.
                 if (field.FieldType == typeof(object) || field.FieldType == typeof(UnityScript.Lang.Array)) continue;
                 var value = field.GetValue(this);
-                if (value is System.Array array)
-                {
-                    var copied = (System.Array)array.Clone();
-                    for (int i = 0; i < copied.Length; i++) copied.SetValue(remap(copied.GetValue(i)), i);
-                    value = copied;
-                }
-                field.SetValue(copy, remap(value));
+                field.SetValue(copy, value is System.Array array ? array.Clone() : value);
             }
             return copy;
         }
@@ -349,9 +343,9 @@ namespace UnityEngine
     {
         public Material material { get; set; } = new Material();
 
-        internal override Component Copy(Func<object, object> remap)
+        internal override Component Copy()
         {
-            var copy = (Renderer)base.Copy(remap);
+            var copy = (Renderer)base.Copy();
             copy.material = new Material { color = material.color, mainTexture = material.mainTexture };
             foreach (var entry in material.colors) copy.material.colors[entry.Key] = entry.Value;
             return copy;
