@@ -114,40 +114,30 @@ namespace Boo.Lang.Runtime
 
         static object Arithmetic(string operatorName, object lhs, object rhs)
         {
-            var kind = Promoted(lhs, rhs);
-            if (kind == TypeCode.Double || kind == TypeCode.Single)
-            {
-                double a = Convert.ToDouble(lhs), b = Convert.ToDouble(rhs);
-                switch (operatorName)
-                {
-                    case "op_GreaterThan": return a > b;
-                    case "op_LessThan": return a < b;
-                }
-                double result = operatorName switch
-                {
-                    "op_Addition" => a + b,
-                    "op_Subtraction" => a - b,
-                    "op_Multiply" => a * b,
-                    "op_Division" => a / b,
-                    _ => throw new InvalidOperationException(operatorName),
-                };
-                return kind == TypeCode.Single ? (object)(float)result : result;
-            }
-            long x = Convert.ToInt64(lhs), y = Convert.ToInt64(rhs);
+            double a = Convert.ToDouble(lhs), b = Convert.ToDouble(rhs);
             switch (operatorName)
             {
-                case "op_GreaterThan": return x > y;
-                case "op_LessThan": return x < y;
+                case "op_GreaterThan": return a > b;
+                case "op_LessThan": return a < b;
             }
-            long whole = operatorName switch
+            var kind = Promoted(lhs, rhs);
+            bool whole = kind == TypeCode.Int32 || kind == TypeCode.Int64;
+            double result = operatorName switch
             {
-                "op_Addition" => x + y,
-                "op_Subtraction" => x - y,
-                "op_Multiply" => x * y,
-                "op_Division" => x / y,
+                "op_Addition" => a + b,
+                "op_Subtraction" => a - b,
+                "op_Multiply" => a * b,
+                // Whole numbers divide as whole numbers, dropping the remainder.
+                "op_Division" => whole ? Convert.ToInt64(lhs) / Convert.ToInt64(rhs) : a / b,
                 _ => throw new InvalidOperationException(operatorName),
             };
-            return kind == TypeCode.Int64 ? (object)whole : (int)whole;
+            return kind switch
+            {
+                TypeCode.Single => (object)(float)result,
+                TypeCode.Int32 => (object)(int)result,
+                TypeCode.Int64 => (object)(long)result,
+                _ => (object)result,
+            };
         }
 
         static TypeCode Promoted(object lhs, object rhs)
