@@ -99,11 +99,11 @@ public class Boid : MonoBehaviour {
         Vector3 vector3 = Vector3.zero;
         for (int i = 0; i < boids.Length; i++) {
             if (boids[i] != gameObject && Vector3.Distance(boids[i].transform.position, transform.position) < influence) {
-                vector3 = vector3 + boids[i].transform.position;
+                vector3 = vector3 + (boids[i].transform.position - transform.position);
             }
         }
-        // Dividing by 3 does not change the direction after normalizing; this is the normalized
-        // sum of neighbour positions, not an offset toward their average.
+        // Dividing by 3 does not change the direction after normalizing; the sum of the offsets
+        // to the neighbours points toward their average position.
         vector3 /= 3;
         return vector3.normalized;
     }

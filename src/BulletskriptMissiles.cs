@@ -133,7 +133,7 @@ public class BulletskriptMissiles : MonoBehaviour
         // by the current squared distance shrinks the ring to zero as the target nears. A target
         // at 20 units (400 squared) and an offset of 28 give 0.07; at 10 units the offset becomes
         // 7.
-        if (stepcounter == stepcounter1 && missile1 != null)
+        if (stepcounter == stepcounter1 && missile1 != null && mytarget != null)
         {
             missile1distance = new Vector3(missile1.transform.localPosition.x / (mytarget.transform.position - transform.position).sqrMagnitude,
                 missile1.transform.localPosition.y / (mytarget.transform.position - transform.position).sqrMagnitude, 0);

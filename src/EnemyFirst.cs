@@ -54,7 +54,7 @@ public class EnemyFirst : MonoBehaviour
 				if (Random.value * 100 < anxiousness) {
 						anxiousness = 0;
 						//Do not change powerup to new target
-						if (currentTarget.tag == "powerup") {
+						if (currentTarget && currentTarget.tag == "powerup") {
 								currentTarget = myplayer;
 						} else {
 				
@@ -79,7 +79,7 @@ public class EnemyFirst : MonoBehaviour
 						}
 			
 						//anxiousness raises on powerups
-				} else {
+				} else if (currentTarget) {
 						if (currentTarget.tag == "powerup")
 								anxiousness += .0002f;
 						if (currentTarget == myplayer)
@@ -89,7 +89,7 @@ public class EnemyFirst : MonoBehaviour
 		
 				//--------------------Battleplane -- Search Mode 
 				if (myBattleplanebox) {
-						if (searchmode == yes) {
+						if (searchmode == yes && currentTarget) {
 								UseSearchmode ();
 						}
 				

@@ -51,7 +51,7 @@ public class EnemySecond : MonoBehaviour
 		
 		// Fires only when the nose is within 10 degrees of the target; after a shot the cooldown
 		// blocks firing for 100 physics steps.
-		if(myAngle<10 && shootcooldown == 0){
+		if(myAngle<10 && shootcooldown == 0 && health > 0){
 			Instantiate (shot, transform.position, transform.rotation);
 			print ("FIRE");
 			

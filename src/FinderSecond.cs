@@ -91,7 +91,7 @@ public class FinderSecond : MonoBehaviour
             // After a successful roll, a companion that is chasing a power-up goes back to the
             // player. The mode flags are left unchanged, so searchmode stays on and the plane now
             // steers toward the player.
-            if (currentTarget.tag == "powerup")
+            if ((bool)currentTarget && currentTarget.tag == "powerup")
                 currentTarget = playerOne;
             else
             {

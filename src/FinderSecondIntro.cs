@@ -82,7 +82,7 @@ public class FinderSecondIntro : MonoBehaviour
             anxiousness = 0;
             // A successful roll while chasing sends the companion back to the player. The flags
             // stay as they were, so search mode steers toward the player.
-            if (currentTarget.tag == "powerup")
+            if ((bool)currentTarget && currentTarget.tag == "powerup")
                 currentTarget = playerOne;
             else
             {

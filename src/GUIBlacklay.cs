@@ -66,10 +66,11 @@ if (counter > 2500 && !starting) {
 			video.Stop();
 			videoplaying = false;
 		}
-		// The start button skips the video but does not start the game; the next idle period plays
-		// it again.
+		// The start button skips the video and swaps the music back, as the video's end does; the
+		// next idle period plays it again.
 		if (Input.GetKey(KeyCode.Joystick1Button9)) 
 		{
+			obj.SwapSound2();
 			counter = 0;
 			video.Stop();
 			videoplaying = false;

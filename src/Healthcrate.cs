@@ -6,6 +6,7 @@ using UnityEngine;
 public class Healthcrate : MonoBehaviour
 {
     public int healthvalue;
+    public bool collected;
 
     public Healthcrate()
     {
@@ -26,8 +27,9 @@ public class Healthcrate : MonoBehaviour
 
         // Touching either the plane or its "PlaneNewBox" collider counts, but health is always
         // applied to "PlaneNew".
-        if (go == GameObject.Find("PlaneNew") || go == GameObject.Find("PlaneNewBox"))
+        if (!collected && (go == GameObject.Find("PlaneNew") || go == GameObject.Find("PlaneNewBox")))
         {
+            collected = true;
             // Example: health 90, healthvalue 20, healthmax 100 gives 110, which is not below 100,
             // so health is set to 100 instead.
             if (Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_LessThan", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.GetProperty(GameObject.Find("PlaneNew").GetComponent("PlanebewegungRev"), "health"), healthvalue), Boo.Lang.Runtime.RuntimeServices.GetProperty(GameObject.Find("PlaneNew").GetComponent("PlanebewegungRev"), "healthmax"))))
@@ -46,8 +48,9 @@ public class Healthcrate : MonoBehaviour
     {
         var go = other.gameObject;
 
-        if (go == GameObject.Find("PlaneNew") || go == GameObject.Find("PlaneNewBox"))
+        if (!collected && (go == GameObject.Find("PlaneNew") || go == GameObject.Find("PlaneNewBox")))
         {
+            collected = true;
             if (Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_LessThan", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.GetProperty(GameObject.Find("PlaneNew").GetComponent("PlanebewegungRev"), "health"), healthvalue), Boo.Lang.Runtime.RuntimeServices.GetProperty(GameObject.Find("PlaneNew").GetComponent("PlanebewegungRev"), "healthmax"))))
                 Boo.Lang.Runtime.RuntimeServices.SetProperty(GameObject.Find("PlaneNew").GetComponent("PlanebewegungRev"), "health", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.GetProperty(GameObject.Find("PlaneNew").GetComponent("PlanebewegungRev"), "health"), healthvalue));
             else Boo.Lang.Runtime.RuntimeServices.SetProperty(GameObject.Find("PlaneNew").GetComponent("PlanebewegungRev"), "health", Boo.Lang.Runtime.RuntimeServices.GetProperty(GameObject.Find("PlaneNew").GetComponent("PlanebewegungRev"), "healthmax"));

@@ -12,6 +12,7 @@ public class Moneycrate : MonoBehaviour
     public float powerlevel;
     public int geldwert;
     public Vector3 planedirection;
+    public bool collected;
 
     public Moneycrate()
     {
@@ -33,8 +34,9 @@ public class Moneycrate : MonoBehaviour
     {
         var go = other.gameObject;
 
-        if (go == GameObject.Find("PlaneNew") || go == GameObject.Find("PlaneNewBox"))
+        if (!collected && (go == GameObject.Find("PlaneNew") || go == GameObject.Find("PlaneNewBox")))
         {
+            collected = true;
             UnityScript.Lang.UnityRuntimeServices.Invoke(handler.GetComponent("MoneyManager"), "AddMoney", new object[] { geldwert }, typeof (MonoBehaviour));
 
             Object.Destroy(gameObject);
@@ -48,8 +50,9 @@ public class Moneycrate : MonoBehaviour
     {
         var go = other.gameObject;
 
-        if (go == GameObject.Find("PlaneNew") || go == GameObject.Find("PlaneNewBox"))
+        if (!collected && (go == GameObject.Find("PlaneNew") || go == GameObject.Find("PlaneNewBox")))
         {
+            collected = true;
             UnityScript.Lang.UnityRuntimeServices.Invoke(handler.GetComponent("MoneyManager"), "AddMoney", new object[] { geldwert }, typeof (MonoBehaviour));
 
             Object.Destroy(gameObject);

@@ -68,9 +68,9 @@ public class NPCRaceghost : MonoBehaviour {
 					this.transform.position = tempvec;
 				}
 
-			    // Still runs after a finish in the same step, with currentTarget left at the last
-			    // checkpoint.
-			    if (this.transform.position.x > currentTarget.x - 10) {
+			    // Skipped after a finish in the same step, so the last checkpoint's box does not
+			    // count the reset counter on to 1.
+			    if (running && this.transform.position.x > currentTarget.x - 10) {
 			        if (this.transform.position.x < currentTarget.x + 10) {
 			            if (this.transform.position.z > currentTarget.z - 10) {
 			                if (this.transform.position.z < currentTarget.z + 10) {
@@ -125,7 +125,7 @@ public class NPCRaceghost : MonoBehaviour {
 				this.transform.position = tempvec;
 			}
 
-		    if (this.transform.position.x > currentTarget.x - 10) {
+		    if (running && this.transform.position.x > currentTarget.x - 10) {
 		        if (this.transform.position.x < currentTarget.x + 10) {
 		            if (this.transform.position.z > currentTarget.z - 10) {
 		                if (this.transform.position.z < currentTarget.z + 10) {
@@ -176,7 +176,7 @@ public class NPCRaceghost : MonoBehaviour {
 				this.transform.position = tempvec;
 			}
 
-		    if (this.transform.position.x > currentTarget.x - 10) {
+		    if (running && this.transform.position.x > currentTarget.x - 10) {
 		        if (this.transform.position.x < currentTarget.x + 10) {
 		            if (this.transform.position.z > currentTarget.z - 10) {
 		                if (this.transform.position.z < currentTarget.z + 10) {

@@ -841,42 +841,42 @@ public void UseCamera()
 				distancevector = enemychangesequence1;
 				changesequencecounter +=1;
 				}
-				if(changesequencecounter ==1)
+				else if(changesequencecounter ==1)
 				{
 				distancevector = enemychangesequence2;
 				changesequencecounter +=1;
 				}
-				if(changesequencecounter ==2)
+				else if(changesequencecounter ==2)
 				{
 				distancevector = enemychangesequence3;
 				changesequencecounter +=1;
 				}
-				if(changesequencecounter ==3)
+				else if(changesequencecounter ==3)
 				{
 				distancevector = enemychangesequence4;
 				changesequencecounter +=1;
 				}
-				if(changesequencecounter ==4)
+				else if(changesequencecounter ==4)
 				{
 				distancevector = enemychangesequence5;
 				changesequencecounter +=1;
 				}
-				if(changesequencecounter ==5)
+				else if(changesequencecounter ==5)
 				{
 				distancevector = enemychangesequence6;
 				changesequencecounter +=1;
 				}
-				if(changesequencecounter ==6)
+				else if(changesequencecounter ==6)
 				{
 				distancevector = enemychangesequence7;
 				changesequencecounter +=1;
 				}
-				if(changesequencecounter ==7)
+				else if(changesequencecounter ==7)
 				{
 				distancevector = enemychangesequence8;
 				changesequencecounter +=1;
 				}
-				if(changesequencecounter ==8)
+				else if(changesequencecounter ==8)
 				{
 				distancevector = enemychangesequence9;
 				changesequencecounter =0;
@@ -909,6 +909,7 @@ public void UseCamera()
 				upammount*=0.95f;	
 			
 			olddistancevector = distancevector;
+			oldenemycounter = enemycounter;
 			
 			}
 			

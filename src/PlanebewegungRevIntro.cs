@@ -639,42 +639,42 @@ public class PlanebewegungRevIntro : MonoBehaviour
                     cameraOffset = enemychangesequence1;
                     changesequencecounter = checked(changesequencecounter + 1);
                 }
-                if (changesequencecounter == 1)
+                else if (changesequencecounter == 1)
                 {
                     cameraOffset = enemychangesequence2;
                     changesequencecounter = checked(changesequencecounter + 1);
                 }
-                if (changesequencecounter == 2)
+                else if (changesequencecounter == 2)
                 {
                     cameraOffset = enemychangesequence3;
                     changesequencecounter = checked(changesequencecounter + 1);
                 }
-                if (changesequencecounter == 3)
+                else if (changesequencecounter == 3)
                 {
                     cameraOffset = enemychangesequence4;
                     changesequencecounter = checked(changesequencecounter + 1);
                 }
-                if (changesequencecounter == 4)
+                else if (changesequencecounter == 4)
                 {
                     cameraOffset = enemychangesequence5;
                     changesequencecounter = checked(changesequencecounter + 1);
                 }
-                if (changesequencecounter == 5)
+                else if (changesequencecounter == 5)
                 {
                     cameraOffset = enemychangesequence6;
                     changesequencecounter = checked(changesequencecounter + 1);
                 }
-                if (changesequencecounter == 6)
+                else if (changesequencecounter == 6)
                 {
                     cameraOffset = enemychangesequence7;
                     changesequencecounter = checked(changesequencecounter + 1);
                 }
-                if (changesequencecounter == 7)
+                else if (changesequencecounter == 7)
                 {
                     cameraOffset = enemychangesequence8;
                     changesequencecounter = checked(changesequencecounter + 1);
                 }
-                if (changesequencecounter == 8)
+                else if (changesequencecounter == 8)
                 {
                     cameraOffset = enemychangesequence9;
                     changesequencecounter = 0;
@@ -696,6 +696,7 @@ public class PlanebewegungRevIntro : MonoBehaviour
             upammount *= 0.95f;
             // This offset is saved as the starting point for the next blend or fade.
             olddistancevector = cameraOffset;
+            oldenemycounter = nearEnemyCount;
         }
         // In demo mode, holding p stops camera tracking for good and drifts the camera 4 up and 1
         // along x per call.

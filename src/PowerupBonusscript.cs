@@ -8,6 +8,7 @@ public class PowerupBonusscript : MonoBehaviour {
     public int counter = 0;
     public Texture2D Textur1;
     public Texture2D Textur2;
+    public bool collected = false;
 
 
 
@@ -45,7 +46,8 @@ public class PowerupBonusscript : MonoBehaviour {
     public void OnTriggerEnter(Collider other) {
         GameObject playerobj = ((Collider)other).gameObject;
 
-        if (playerobj == GameObject.Find("PlaneNew")) {
+        if (!collected && playerobj == GameObject.Find("PlaneNew")) {
+            collected = true;
             // Destroy takes effect at the end of the frame, so the message after it still sends.
             Destroy(gameObject);
             handler.GetComponent("MoneyManager").SendMessage("AddBonus", wert);
@@ -59,7 +61,8 @@ public class PowerupBonusscript : MonoBehaviour {
     public void OnTriggerStay(Collider other) {
         GameObject playerobj = ((Collider)other).gameObject;
         
-        if (playerobj == GameObject.Find("PlaneNew")) {
+        if (!collected && playerobj == GameObject.Find("PlaneNew")) {
+            collected = true;
             Destroy(gameObject);
             handler.GetComponent("MoneyManager").SendMessage("AddBonus", wert);
         }

@@ -15,6 +15,7 @@ public class Powerupscript : MonoBehaviour {
     public int wert = 40;
     public int neuererwert = 80;
     public Vector3 planedirection;
+    public bool collected = false;
 
     /// <summary>
     /// Start overwrites wert with neuererwert, so the payout set in wert is never used; change
@@ -62,7 +63,8 @@ public class Powerupscript : MonoBehaviour {
     public void OnTriggerEnter(Collider other) {
         GameObject playerobj = ((Collider)other).gameObject;
 
-        if (playerobj == GameObject.Find("PlaneNew") || playerobj == GameObject.Find("PlaneNewBox")) {
+        if (!collected && (playerobj == GameObject.Find("PlaneNew") || playerobj == GameObject.Find("PlaneNewBox"))) {
+            collected = true;
             transform.parent = null;
             handler.GetComponent("MoneyManager").SendMessage("AddMoney", wert);
             Destroy(gameObject);
@@ -75,7 +77,8 @@ public class Powerupscript : MonoBehaviour {
     public void OnTriggerStay(Collider other) {
         GameObject playerobj = ((Collider)other).gameObject;
         
-        if (playerobj == GameObject.Find("PlaneNew") || playerobj == GameObject.Find("PlaneNewBox")) {
+        if (!collected && (playerobj == GameObject.Find("PlaneNew") || playerobj == GameObject.Find("PlaneNewBox"))) {
+            collected = true;
             print (transform.parent);
             transform.parent = null;
             Destroy(gameObject);

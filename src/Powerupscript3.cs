@@ -14,6 +14,7 @@ public class Powerupscript3 : MonoBehaviour {
     public float powerlevel = 3;
     public int wert = 50;
     public Vector3 planedirection;
+    public bool collected = false;
 
     public void Start() {
         mainplane = GameObject.Find("PlaneNew");
@@ -58,7 +59,8 @@ public class Powerupscript3 : MonoBehaviour {
     public void OnTriggerEnter(Collider other) {
         GameObject playerobj = ((Collider)other).gameObject;
 
-        if (playerobj == GameObject.Find("PlaneNew") || playerobj == GameObject.Find("PlaneNewBox")) {
+        if (!collected && (playerobj == GameObject.Find("PlaneNew") || playerobj == GameObject.Find("PlaneNewBox"))) {
+            collected = true;
             transform.parent = null;
             handler.GetComponent("MoneyManager").SendMessage("AddMoney", wert);
             Destroy(gameObject);
@@ -71,7 +73,8 @@ public class Powerupscript3 : MonoBehaviour {
     public void OnTriggerStay(Collider other) {
         GameObject playerobj = ((Collider)other).gameObject;
         
-        if (playerobj == GameObject.Find("PlaneNew") || playerobj == GameObject.Find("PlaneNewBox")) {
+        if (!collected && (playerobj == GameObject.Find("PlaneNew") || playerobj == GameObject.Find("PlaneNewBox"))) {
+            collected = true;
             print (transform.parent);
             transform.parent = null;
             Destroy(gameObject);

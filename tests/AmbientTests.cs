@@ -81,6 +81,23 @@ public class AmbientTests
     }
 
     [Fact]
+    public void BoidsFarFromTheOriginFlyToTheTargetSideBySide()
+    {
+        World.Reset();
+        World.Obj("Target", new Vector3(100.5f, 0, 1000));
+        var first = World.Obj("Boid0", new Vector3(100, 0, 0), "Boid");
+        var second = World.Obj("Boid1", new Vector3(101, 0, 0), "Boid");
+        World.Add<Boid>(first);
+        World.Add<Boid>(second);
+
+        Engine.Steps(20);
+
+        Assert.True(first.transform.position.z > 1);
+        Assert.InRange(Vector3.Distance(first.transform.position, second.transform.position), 0.9f, 1.1f);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void TheThirdEelWaitsItsDelaySteersForItsTargetAndDivesNearIt()
     {
         World.Reset();

@@ -189,7 +189,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void FightersFireTheirBurstEachCooldownWhileThePlaneIsAhead()
+    public void FightersFireTheirBurstEachCooldownWhileThePlaneIsAheadAndNoneOnceShotDown()
     {
         foreach (var (add, burst, cooldown) in new (Func, int, int)[] { (World.Add<EnemySecond>, 1, 100), (World.Add<EnemyThirdMedium>, 1, 80), (World.Add<EnemyThirdHard>, 3, 60) })
         {
@@ -207,6 +207,11 @@ public class EnemyTests
             Assert.Equal(Enumerable.Range(0, 130 / cooldown + 1).Select(n => (1 + n * cooldown, burst)), bursts);
             Assert.Empty(Engine.Errors);
         }
+        World.Reset();
+        Plane();
+        ((EnemySecond)Fighter(World.Add<EnemySecond>, "Fighter", new Vector3(-80, 0, 0))).health = 0;
+        Engine.Step();
+        Assert.Empty(Shots("EnemyShot"));
     }
 
     [Fact]

@@ -43,6 +43,27 @@ public class FlyingTests
     }
 
     [Fact]
+    public void CameraBlendsOverNineStepsWhenAnEnemyComesNearAndNotAgainWhileTheCountHolds()
+    {
+        World.Reset();
+        var rev = World.Plane();
+        World.Obj("Enemy", new Vector3(20, 0, 0), "enemy");
+        Assert.Equal(8, Enumerable.Range(0, 30).Count(_ => { Engine.Step(); return rev.changesequence; }));
+
+        World.Reset();
+        var box = World.Obj("PlaneNewBox", new Vector3(0, 10, 0));
+        var planeObject = World.Obj("PlaneNew", new Vector3(0, 10, 0), "player", box);
+        var intro = World.Add<PlanebewegungRevIntro>(planeObject);
+        intro.playerOne = planeObject.transform;
+        intro.playerBox = box.transform;
+        intro.playerCam = World.Obj("MainCamera", new Vector3(0, 300, 0)).transform;
+        intro.myspeed = 0.5f;
+        World.Obj("Enemy", new Vector3(20, 10, 0), "enemy");
+        Assert.Equal(8, Enumerable.Range(0, 30).Count(_ => { Engine.Step(); return intro.changesequence; }));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void TappedKeysRollSplitTurnAndBoostAndTheZonesDiveAndLiftThePlane()
     {
         World.Reset();

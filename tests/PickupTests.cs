@@ -69,6 +69,24 @@ public class PickupTests
         Assert.Empty(Engine.Errors);
     }
 
+    [Fact]
+    public void CrateAndCargoTouchingBothPlaneCollidersInOneStepPayOnce()
+    {
+        World.Reset();
+        World.Add<Collider>(World.Plane().playerBox.gameObject).radius = 2;
+        var money = World.Money();
+        World.Add<Moneycrate>(World.Obj("Moneycrate", new Vector3(1.5f, 0, 0), "powerup", collider: 1));
+        World.Add<Powerupscript>(World.Obj("Cargo", new Vector3(-1.5f, 0, 0), "powerup", collider: 1));
+        World.Add<Powerupscript2>(World.Obj("Cargo2", new Vector3(0, 0, 1.5f), "powerup", collider: 1));
+        World.Add<Powerupscript3>(World.Obj("Cargo3", new Vector3(0, 0, -1.5f), "powerup", collider: 1));
+
+        Engine.Step();
+
+        Assert.Empty(GameObject.FindGameObjectsWithTag("powerup"));
+        Assert.Equal(250 + 80 + 80 + 120, money.money);
+        Assert.Empty(Engine.Errors);
+    }
+
     static void Magnet(PlanebewegungRev plane)
     {
         var magnet = World.Obj("Magnet", parent: plane.gameObject);

@@ -113,7 +113,8 @@ public class RaceTests
         Assert.False(plane.raceactive);
         Assert.True(shop.shopArray[0][4][5]);
         Assert.Contains(menu.rewardgraphic1, World.Textures());
-        Assert.All(new[] { gate.ghostfirst, gate.ghostsecond, gate.ghostthird }, g => Assert.False(g.GetComponent<NPCRaceghost>().running));
+        var ghosts = new[] { gate.ghostfirst, gate.ghostsecond, gate.ghostthird }.Select(g => g.GetComponent<NPCRaceghost>()).ToArray();
+        Assert.All(ghosts, g => Assert.False(g.running));
 
         Input.SetKey(KeyCode.Joystick1Button14, true);
         Engine.Step();
@@ -126,6 +127,7 @@ public class RaceTests
         for (int i = 0; i < 5000 && !gate.firstfinished; i++) Engine.Step();
         Assert.True(gate.firstfinished);
         Assert.False(gate.secondfinished);
+        Assert.Contains(ghosts, g => !g.running && g.counter == 0);
         PassGates(gate, 26);
         Assert.Equal(6500 + 600, money.money);
 

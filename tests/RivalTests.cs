@@ -67,7 +67,18 @@ public class RivalTests
         Escort<FinderSecond>();
         Assert.Empty(Engine.Errors);
         Escort<EnemyFirst>();
-        Assert.IsType<System.NullReferenceException>(Assert.Single(Engine.Errors));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void CompanionWhoseFirstRollPassesBeforeItHasATargetGoesOnEscorting()
+    {
+        Companion<FinderSecond>().GetComponent<FinderSecond>().anxiousness = 100;
+        Engine.Steps(2);
+        Assert.Empty(Engine.Errors);
+        Companion<EnemyFirst>().GetComponent<EnemyFirst>().anxiousness = 100;
+        Engine.Steps(2);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]

@@ -84,6 +84,12 @@ public class TitleTests
         Assert.Contains(title.PressStart, World.Textures());
         Assert.Equal(0, title.counter);
         Assert.False(title.starting);
+
+        Engine.Steps(2600);
+        Assert.True(videoMusic.isPlaying);
+        World.Tap("joystick1button9");
+        Assert.False(videoMusic.isPlaying);
+        Assert.True(menuMusic.isPlaying);
         Assert.Empty(Engine.Errors);
     }
 
