@@ -72,15 +72,12 @@ public class PlanebewegungAlt : MonoBehaviour
                 localEulerAngles.x = pitch;
                 target.transform.localEulerAngles = localEulerAngles;
             }
-            checked
+            // Roll is forced to zero every step, so nothing else can leave the plane banked.
+            int roll = 0;
             {
-                // Roll is forced to zero every step, so nothing else can leave the plane banked.
-                int roll = 0;
-                {
-                    Vector3 localEulerAngles2 = target.transform.localEulerAngles;
-                    localEulerAngles2.z = roll;
-                    target.transform.localEulerAngles = localEulerAngles2;
-                }
+                Vector3 localEulerAngles2 = target.transform.localEulerAngles;
+                localEulerAngles2.z = roll;
+                target.transform.localEulerAngles = localEulerAngles2;
             }
 
             if (!Input.GetAxis("Vertical").Equals(0f))
@@ -104,7 +101,7 @@ public class PlanebewegungAlt : MonoBehaviour
                     axisrotation += Input.GetAxis("Horizontal") * 1.2f;
                 }
 
-                if ((Input.GetAxis("Horizontal") < 0.4f * -1f))
+                if ((Input.GetAxis("Horizontal") < -0.4f))
                 {
                     myrotation += (Input.GetAxis("Horizontal") + 0.1f) / 10f;
                     axisrotation += Input.GetAxis("Horizontal") * 1.2f;
