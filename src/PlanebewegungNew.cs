@@ -58,14 +58,11 @@ public class PlanebewegungNew : MonoBehaviour
                 localEulerAngles.x = pitch;
                 target.transform.localEulerAngles = localEulerAngles;
             }
-            checked
+            int roll = 0;
             {
-                int roll = 0;
-                {
-                    Vector3 localEulerAngles2 = target.transform.localEulerAngles;
-                    localEulerAngles2.z = roll;
-                    target.transform.localEulerAngles = localEulerAngles2;
-                }
+                Vector3 localEulerAngles2 = target.transform.localEulerAngles;
+                localEulerAngles2.z = roll;
+                target.transform.localEulerAngles = localEulerAngles2;
             }
 
             if (Input.GetKey(KeyCode.Joystick1Button16))
@@ -135,62 +132,59 @@ public class PlanebewegungNew : MonoBehaviour
         Transform direction = GameObject.Find("Direction").transform;
         // Direction is reset to zero rotation every frame before LookAt, so with no stick it
         // points along its default axis.
-        checked
+        int resetX = 0;
         {
-            int resetX = 0;
-            {
-                Vector3 localEulerAngles = direction.transform.localEulerAngles;
-                localEulerAngles.x = resetX;
-                direction.transform.localEulerAngles = localEulerAngles;
-            }
-            int resetY = 0;
-            {
-                Vector3 localEulerAngles2 = direction.transform.localEulerAngles;
-                localEulerAngles2.y = resetY;
-                direction.transform.localEulerAngles = localEulerAngles2;
-            }
-            int resetZ = 0;
-            {
-                Vector3 localEulerAngles3 = direction.transform.localEulerAngles;
-                localEulerAngles3.z = resetZ;
-                direction.transform.localEulerAngles = localEulerAngles3;
-            }
-            if ((!Input.GetAxis("Horizontal").Equals(0f) || !Input.GetAxis("Vertical").Equals(0f)))
-            {
-                // LookAt aims at a world point 9 units out, with vertical mapped to -x and
-                // horizontal to z. The result is relative to world origin, not the plane.
-                direction.LookAt(new Vector3(Input.GetAxis("Vertical") * -1f * 9f, 0f, Input.GetAxis("Horizontal") * 9f));
-                print(Input.GetAxis("Vertical"));
-                // Stick input adds 0.03 per frame while below maxspeed, so one step can end up to
-                // 0.03 past it.
-                if ((myspeed < maxspeed))
-                {
-                    myspeed += 0.03f;
-                }
-            }
-            else
-            {
-                // With the stick centred, the turn step is set to 0.2 every frame. FixedUpdate
-                // then uses that value until it grows or a finished turn resets it.
-                axisrotation = 0.2f;
-            }
-
-            // Boost of 3 ignores maxspeed. Drag then pulls speed down again.
-            if (Input.GetKeyDown(KeyCode.Joystick1Button17))
-                myspeed += 3f;
-            if (Input.GetKeyDown("1"))
-                Application.LoadLevel(1);
-            if (Input.GetKeyDown("2"))
-                Application.LoadLevel(0);
-            if (Input.GetKeyDown("3"))
-                Application.LoadLevel(2);
-            if (Input.GetKeyDown("4"))
-                Application.LoadLevel(3);
-            if (Input.GetKeyDown("5"))
-                Application.LoadLevel(4);
-            if (Input.GetKeyDown("6"))
-                Application.LoadLevel(5);
+            Vector3 localEulerAngles = direction.transform.localEulerAngles;
+            localEulerAngles.x = resetX;
+            direction.transform.localEulerAngles = localEulerAngles;
         }
+        int resetY = 0;
+        {
+            Vector3 localEulerAngles2 = direction.transform.localEulerAngles;
+            localEulerAngles2.y = resetY;
+            direction.transform.localEulerAngles = localEulerAngles2;
+        }
+        int resetZ = 0;
+        {
+            Vector3 localEulerAngles3 = direction.transform.localEulerAngles;
+            localEulerAngles3.z = resetZ;
+            direction.transform.localEulerAngles = localEulerAngles3;
+        }
+        if ((!Input.GetAxis("Horizontal").Equals(0f) || !Input.GetAxis("Vertical").Equals(0f)))
+        {
+            // LookAt aims at a world point 9 units out, with vertical mapped to -x and
+            // horizontal to z. The result is relative to world origin, not the plane.
+            direction.LookAt(new Vector3(Input.GetAxis("Vertical") * -1f * 9f, 0f, Input.GetAxis("Horizontal") * 9f));
+            print(Input.GetAxis("Vertical"));
+            // Stick input adds 0.03 per frame while below maxspeed, so one step can end up to
+            // 0.03 past it.
+            if ((myspeed < maxspeed))
+            {
+                myspeed += 0.03f;
+            }
+        }
+        else
+        {
+            // With the stick centred, the turn step is set to 0.2 every frame. FixedUpdate
+            // then uses that value until it grows or a finished turn resets it.
+            axisrotation = 0.2f;
+        }
+
+        // Boost of 3 ignores maxspeed. Drag then pulls speed down again.
+        if (Input.GetKeyDown(KeyCode.Joystick1Button17))
+            myspeed += 3f;
+        if (Input.GetKeyDown("1"))
+            Application.LoadLevel(1);
+        if (Input.GetKeyDown("2"))
+            Application.LoadLevel(0);
+        if (Input.GetKeyDown("3"))
+            Application.LoadLevel(2);
+        if (Input.GetKeyDown("4"))
+            Application.LoadLevel(3);
+        if (Input.GetKeyDown("5"))
+            Application.LoadLevel(4);
+        if (Input.GetKeyDown("6"))
+            Application.LoadLevel(5);
     }
 
     public void Main()
