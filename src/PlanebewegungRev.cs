@@ -319,7 +319,7 @@ public void FixedUpdate ()
 			axisrotation+=Input.GetAxis("Horizontal")*1.15f;	
 			}
 			
-			if(Input.GetAxis("Horizontal")<0.4f*-1)
+			if(Input.GetAxis("Horizontal")<-0.4f)
 			{	
 			myrotation+= (Input.GetAxis("Horizontal") + 0.4f) / (0.6f)/turncapability;
 			axisrotation+=Input.GetAxis("Horizontal")*1.15f;
@@ -340,7 +340,7 @@ public void FixedUpdate ()
 
 		if(Input.GetKey(KeyCode.Joystick1Button17))
 		{
-		playerBox.transform.Translate(new Vector3(0,0,0.2f*-1),Space.Self);
+		playerBox.transform.Translate(new Vector3(0,0,-0.2f),Space.Self);
 		}
 		
 		if(Input.GetKey(KeyCode.Joystick1Button18))
@@ -647,7 +647,7 @@ myspeed=minspeed;
 public void BarrelRollRight()
 {
 myspeed=minspeed;
-playerBox.transform.Translate(new Vector3(0,0,0.8f*-1),Space.Self);
+playerBox.transform.Translate(new Vector3(0,0,-0.8f),Space.Self);
 playerOne.transform.Rotate(-15,0,0);
 barrelrollrightsteps+=1;
 
@@ -778,7 +778,7 @@ public void UseCamera()
 				gos = GameObject.FindGameObjectsWithTag("enemy");
 				// This is compared against squared distance, so enemies within about 89 units, the
 				// square root of 8000, count.
-				int ab =8000;
+				int maxsqrdistance =8000;
 				Vector3 directionvector = new Vector3(0, 0, 0);
 				Vector3 distancevector = new Vector3(0, 0, 0); 
 				Vector3 targetvectorsum = new Vector3(0, 0, 0);
@@ -790,7 +790,7 @@ public void UseCamera()
 				Vector3 diff = go.transform.position - transform.position;
 				float curDistance = diff.sqrMagnitude;
 
-					if (curDistance < ab)
+					if (curDistance < maxsqrdistance)
 					{
 						directionvector+= diff;
 						targetvectorsum+= go.transform.position;
@@ -1085,98 +1085,98 @@ public void StartEnd()
 	// fully fades in about 50 calls.
 	graphic1.transform.Rotate(12,15,2);
 	graphic1.transform.Translate(new Vector3(0.12f,0.82f,0.02f));
-	float alpha1 = graphic1.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha1 = graphic1.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color1= graphic1.GetComponent<Renderer>().material.color;
 	color1.a= alpha1;
 	graphic1.GetComponent<Renderer>().material.color= color1;
 
-	graphic2.transform.Rotate(18*-1,11,5*-1);
-	graphic2.transform.Translate(new Vector3(0.03f*-1,0.82f,0.09f*-1));
+	graphic2.transform.Rotate(-18,11,-5);
+	graphic2.transform.Translate(new Vector3(-0.03f,0.82f,-0.09f));
 	
-	float alpha2 = graphic2.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha2 = graphic2.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color2= graphic2.GetComponent<Renderer>().material.color;
 	color2.a= alpha2;
 	graphic2.GetComponent<Renderer>().material.color= color2;
 
-	graphic3.transform.Rotate(6*-1,3*-1,9);
+	graphic3.transform.Rotate(-6,-3,9);
 	graphic3.transform.Translate(new Vector3(0.10f,0.82f,0.05f));
 	
-	float alpha3 = graphic3.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha3 = graphic3.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color3= graphic3.GetComponent<Renderer>().material.color;
 	color3.a= alpha3;
 	graphic3.GetComponent<Renderer>().material.color= color3;
 
 	graphic4.transform.Rotate(2,11,16);
-	graphic4.transform.Translate(new Vector3(0.08f*-1,0.82f,0.02f*-1));
+	graphic4.transform.Translate(new Vector3(-0.08f,0.82f,-0.02f));
 	
-	float alpha4 = graphic4.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha4 = graphic4.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color4= graphic4.GetComponent<Renderer>().material.color;
 	color4.a= alpha4;
 	graphic4.GetComponent<Renderer>().material.color= color4;
 
 	graphic5.transform.Rotate(12,15,2);
-	graphic5.transform.Translate(new Vector3(0.07f,0.82f,0.02f*-1));
+	graphic5.transform.Translate(new Vector3(0.07f,0.82f,-0.02f));
 	
-	float alpha5 = graphic5.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha5 = graphic5.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color5= graphic5.GetComponent<Renderer>().material.color;
 	color5.a= alpha5;
 	graphic5.GetComponent<Renderer>().material.color= color5;
 
-	graphic6.transform.Rotate(18*-1,11,5*-1);
-	graphic6.transform.Translate(new Vector3(0.03f*-1,0.82f,0.09f*-1));
+	graphic6.transform.Rotate(-18,11,-5);
+	graphic6.transform.Translate(new Vector3(-0.03f,0.82f,-0.09f));
 
 
-	float alpha6 = graphic6.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha6 = graphic6.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color6= graphic6.GetComponent<Renderer>().material.color;
 	color6.a= alpha6;
 	graphic6.GetComponent<Renderer>().material.color= color6;
 
 
-	graphic7.transform.Rotate(6*-1,3*-1,9);
-	graphic7.transform.Translate(new Vector3(0.10f*-1,0.82f,0.05f*-1));
+	graphic7.transform.Rotate(-6,-3,9);
+	graphic7.transform.Translate(new Vector3(-0.10f,0.82f,-0.05f));
 
 
-	float alpha7 = graphic7.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha7 = graphic7.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color7= graphic7.GetComponent<Renderer>().material.color;
 	color7.a= alpha7;
 	graphic7.GetComponent<Renderer>().material.color= color7;
 
 
 	graphic8.transform.Rotate(2,11,16);
-	graphic8.transform.Translate(new Vector3(0.08f*-1,0.82f,0.02f*-1));
+	graphic8.transform.Translate(new Vector3(-0.08f,0.82f,-0.02f));
 
 
-	float alpha8 = graphic8.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha8 = graphic8.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color8= graphic8.GetComponent<Renderer>().material.color;
 	color8.a= alpha8;
 	graphic8.GetComponent<Renderer>().material.color= color8;
 
 
-	graphic9.transform.Rotate(18*-1,11,5*-1);
-	graphic9.transform.Translate(new Vector3(0.03f*-1,0.82f,0.09f*-1));
+	graphic9.transform.Rotate(-18,11,-5);
+	graphic9.transform.Translate(new Vector3(-0.03f,0.82f,-0.09f));
 
 
-	float alpha9 = graphic9.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha9 = graphic9.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color9= graphic9.GetComponent<Renderer>().material.color;
 	color9.a= alpha9;
 	graphic9.GetComponent<Renderer>().material.color= color9;
 
 
-	graphic10.transform.Rotate(6*-1,3*-1,9);
-	graphic10.transform.Translate(new Vector3(0.04f,0.82f,0.05f*-1));
+	graphic10.transform.Rotate(-6,-3,9);
+	graphic10.transform.Translate(new Vector3(0.04f,0.82f,-0.05f));
 
 
-	float alpha10 = graphic10.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha10 = graphic10.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color10= graphic10.GetComponent<Renderer>().material.color;
 	color10.a= alpha10;
 	graphic10.GetComponent<Renderer>().material.color= color10;
 
 
 	graphic11.transform.Rotate(2,11,16);
-	graphic11.transform.Translate(new Vector3(0.06f*-1,0.82f,0.02f));
+	graphic11.transform.Translate(new Vector3(-0.06f,0.82f,0.02f));
 
 
-	float alpha11 = graphic11.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha11 = graphic11.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color11= graphic11.GetComponent<Renderer>().material.color;
 	color11.a= alpha11;
 	graphic11.GetComponent<Renderer>().material.color= color11;
@@ -1186,37 +1186,37 @@ public void StartEnd()
 	graphic12.transform.Translate(new Vector3(0.01f,0.82f,0.07f));
 
 
-	float alpha12 = graphic12.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha12 = graphic12.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color12= graphic12.GetComponent<Renderer>().material.color;
 	color12.a= alpha12;
 	graphic12.GetComponent<Renderer>().material.color= color12;
 
 
-	graphic13.transform.Rotate(18*-1,11,5*-1);
-	graphic13.transform.Translate(new Vector3(0.05f*-1,0.82f,0.09f));
+	graphic13.transform.Rotate(-18,11,-5);
+	graphic13.transform.Translate(new Vector3(-0.05f,0.82f,0.09f));
 
 
-	float alpha13 = graphic13.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha13 = graphic13.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color13= graphic13.GetComponent<Renderer>().material.color;
 	color13.a= alpha13;
 	graphic13.GetComponent<Renderer>().material.color= color13;
 
 
-	graphic14.transform.Rotate(6*-1,3*-1,9);
-	graphic14.transform.Translate(new Vector3(0.12f*-1,0.82f,0.05f*-1));
+	graphic14.transform.Rotate(-6,-3,9);
+	graphic14.transform.Translate(new Vector3(-0.12f,0.82f,-0.05f));
 
 
-	float alpha14 = graphic14.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha14 = graphic14.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color14= graphic14.GetComponent<Renderer>().material.color;
 	color14.a= alpha14;
 	graphic14.GetComponent<Renderer>().material.color= color14;
 
 
 	graphic15.transform.Rotate(2,11,16);
-	graphic15.transform.Translate(new Vector3(0.04f*-1,0.82f,0.12f));
+	graphic15.transform.Translate(new Vector3(-0.04f,0.82f,0.12f));
 
 
-	float alpha15 = graphic15.GetComponent<Renderer>().material.color.a+0.02f*-1;
+	float alpha15 = graphic15.GetComponent<Renderer>().material.color.a-0.02f;
 	Color color15= graphic15.GetComponent<Renderer>().material.color;
 	color15.a= alpha15;
 	graphic15.GetComponent<Renderer>().material.color= color15;
