@@ -273,7 +273,7 @@ public class PlanebewegungRevIntro : MonoBehaviour
                         myrotation += (Input.GetAxis("Horizontal") - 0.1f) / turncapability;
                         axisrotation += Input.GetAxis("Horizontal") * 1.15f;
                     }
-                    if (Input.GetAxis("Horizontal") < 0.4f * -1)
+                    if (Input.GetAxis("Horizontal") < -0.4f)
                     {
                         myrotation += (Input.GetAxis("Horizontal") + 0.1f) / turncapability;
                         axisrotation += Input.GetAxis("Horizontal") * 1.15f;
@@ -282,7 +282,7 @@ public class PlanebewegungRevIntro : MonoBehaviour
                 if (Input.GetKey(KeyCode.Joystick1Button16) && myspeed - acceleration > minspeed)
                     myspeed -= acceleration;
                 if (Input.GetKey(KeyCode.Joystick1Button17) && !axislocked)
-                    playerBox.transform.Translate(new Vector3(0, 0, 0.2f * -1), Space.Self);
+                    playerBox.transform.Translate(new Vector3(0, 0, -0.2f), Space.Self);
                 if (Input.GetKey(KeyCode.Joystick1Button18) && !axislocked)
                     playerBox.transform.Translate(new Vector3(0, 0, 0.2f), Space.Self);
                 // Speed up is allowed only while the result stays strictly between minspeed and
@@ -474,7 +474,7 @@ public class PlanebewegungRevIntro : MonoBehaviour
     public void BarrelRollRight()
     {
         myspeed = minspeed;
-        playerBox.transform.Translate(new Vector3(0, 0, 0.8f * -1), Space.Self);
+        playerBox.transform.Translate(new Vector3(0, 0, -0.8f), Space.Self);
         playerOne.transform.Rotate(-15, 0, 0);
         barrelrollrightsteps = checked(barrelrollrightsteps + 1);
         if (barrelrollrightsteps < 12)
