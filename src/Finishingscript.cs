@@ -37,7 +37,7 @@ public class Finishingscript : MonoBehaviour
             playerCam.transform.position = campositionx;
             // Lowers the volume by 0.002 each step, so a full volume of 1 takes 500 steps to reach
             // 0.
-            RuntimeServices.SetProperty(audiosource.GetComponent("AudioSource"), "volume", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(audiosource.GetComponent("AudioSource"), "volume"), 0.002f * -1));
+            RuntimeServices.SetProperty(audiosource.GetComponent("AudioSource"), "volume", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(audiosource.GetComponent("AudioSource"), "volume"), -0.002f));
         }
     }
 
