@@ -38,8 +38,8 @@ public class Racespeederscript : MonoBehaviour
 			flugzeug3 = GameObject.Find("PlanePenelopeBox");
 		}
 		// Movement is applied to the "Box" objects, not to the colliders tested in OnTriggerStay.
-		flugzeug2.transform.position = flugzeug2.transform.position + base.transform.forward * ammountI;
-		flugzeug3.transform.position = flugzeug3.transform.position + base.transform.forward * ammountII;
+		flugzeug2.transform.position = flugzeug2.transform.position + transform.forward * ammountI;
+		flugzeug3.transform.position = flugzeug3.transform.position + transform.forward * ammountII;
 		// Decay: a push of 1.0 drops to about 0.5 after 35 ticks (0.98^35 ≈ 0.49).
 		ammountI *= 0.98f;
 		ammountII *= 0.98f;
@@ -67,13 +67,13 @@ public class Racespeederscript : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		GameObject gameObject = GameObject.Find("PlaneNew");
-		if (other.gameObject == gameObject.gameObject)
+		GameObject plane = GameObject.Find("PlaneNew");
+		if (other.gameObject == plane.gameObject)
 		{
-			GameObject[] array = GameObject.FindGameObjectsWithTag("speeder");
+			GameObject[] speeders = GameObject.FindGameObjectsWithTag("speeder");
 			checked
 			{
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < speeders.Length; i++)
 				{
 				}
 			}
