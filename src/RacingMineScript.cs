@@ -15,11 +15,11 @@ public class RacingMineScript : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		GameObject gameObject = GameObject.Find("PlaneNewBox");
-		GameObject gameObject2 = GameObject.Find("PlaneNew");
-		if (other.gameObject == gameObject2.gameObject)
+		GameObject planeBox = GameObject.Find("PlaneNewBox");
+		GameObject plane = GameObject.Find("PlaneNew");
+		if (other.gameObject == plane.gameObject)
 		{
-			RuntimeServices.SetProperty(gameObject2.GetComponent("PlanebewegungRev"), "myspeed", RuntimeServices.GetProperty(gameObject2.GetComponent("PlanebewegungRev"), "minspeed"));
+			RuntimeServices.SetProperty(plane.GetComponent("PlanebewegungRev"), "myspeed", RuntimeServices.GetProperty(plane.GetComponent("PlanebewegungRev"), "minspeed"));
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}

@@ -57,7 +57,7 @@ public class Randscript : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		GameObject gameObject = GameObject.Find("PlaneNew");
+		GameObject plane = GameObject.Find("PlaneNew");
 	}
 
 	public virtual void Main()
