@@ -16,7 +16,7 @@ public class GUIBack : MonoBehaviour
 	{
 		// GUI.depth is set after drawing, so it only takes effect for later OnGUI passes; lower
 		// depth draws on top.
-		GUI.Label( new Rect ((float)(-5), (float)(-5), (float)(200), (float)(350)), Needle01Texture);
+		GUI.Label( new Rect (-5, -5, 200, 350), Needle01Texture);
 		GUI.depth = 20;
 	}
 

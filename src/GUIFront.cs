@@ -15,7 +15,7 @@ public class GUIFront : MonoBehaviour
 	public void  OnGUI ()
 	{
 		// Depth is set after the label, so it applies to later passes.
-		GUI.Label( new Rect ((float)(-5), (float)(-5), (float)(200), (float)(300)), Needle01Texture);
+		GUI.Label( new Rect (-5, -5, 200, 300), Needle01Texture);
 		GUI.depth = 0;
 	}
 

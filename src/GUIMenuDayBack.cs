@@ -9,7 +9,7 @@ public class GUIMenuDayBack : MonoBehaviour
 
 	public void  FixedUpdate ()
 	{
-		counter = (int)(((int)(counter)) + 1);
+		counter += 1;
 		if (counter > 500) 
 		{
 			// After 500 fixed steps the picture removes itself with its object.
@@ -26,7 +26,7 @@ public class GUIMenuDayBack : MonoBehaviour
 		tempColor.a = up;
 		GUI.color = tempColor;
 		GUI.depth = -20;
-		GUI.Label( new Rect ((float)(Screen.width/2-225), (float)(Screen.height/2-100), (float)(450), (float)(200)), backgroundTextur);
+		GUI.Label( new Rect (Screen.width/2-225, Screen.height/2-100, 450, 200), backgroundTextur);
 	}
 
 

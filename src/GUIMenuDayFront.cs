@@ -9,7 +9,7 @@ public class GUIMenuDayFront : MonoBehaviour
 
 	public void  FixedUpdate ()
 	{
-		counter = (int)(((int)(counter)) + 1);
+		counter += 1;
 		if (counter > 500) 
 		{
 			Destroy(gameObject);
@@ -28,7 +28,7 @@ public class GUIMenuDayFront : MonoBehaviour
 		GUI.depth = -30;
 		// The texture is centred with integer division, so odd sizes shift it half a pixel left or
 		// up.
-		GUI.DrawTexture( new Rect ((float)(Screen.width/2-((Texture)(backgroundTextur)).width/2), (float)(Screen.height/2-((Texture)(backgroundTextur)).height/2), (float)(((Texture)(backgroundTextur)).width), (float)(((Texture)(backgroundTextur)).height)), backgroundTextur);
+		GUI.DrawTexture( new Rect (Screen.width/2-backgroundTextur.width/2, Screen.height/2-backgroundTextur.height/2, backgroundTextur.width, backgroundTextur.height), backgroundTextur);
 	}
 
 

@@ -15,7 +15,7 @@ public class GUIMenuFront : MonoBehaviour
 	public void  OnGUI ()
 	{
 		// A fixed 450x350 box, placed 220 pixels above the screen centre horizontally centred.
-		GUI.Label( new Rect ((float)(Screen.width/2-225), (float)(Screen.height/2-220), (float)(450), (float)(350)), Needle01Texture);
+		GUI.Label( new Rect (Screen.width/2-225, Screen.height/2-220, 450, 350), Needle01Texture);
 		GUI.depth = -20;
 	}
 
