@@ -62,7 +62,7 @@ public class NPCFirst : MonoBehaviour
         }
         else
         {
-            transform.Rotate(0, 0.2f * -1, 0);
+            transform.Rotate(0, -0.2f, 0);
             directionAngle = directionAngle - 0.2f;
         }
     }
