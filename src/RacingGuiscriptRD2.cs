@@ -166,7 +166,6 @@ public class RacingGuiscriptRD2 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (Input.GetKeyDown("r"))
 			running = true;
 		if (running)
@@ -192,7 +191,7 @@ public class RacingGuiscriptRD2 : MonoBehaviour
 			// Input.mousePosition. They must match the OnGUI layout by hand and do not scale with
 			// the panel. This one is the left arrow, which steps back through the courses, 1 then
 			// 3 then 2.
-			if (Input.GetKeyDown(KeyCode.Mouse0) == flag)
+			if (Input.GetKeyDown(KeyCode.Mouse0))
 				if (Input.mousePosition.x - Screen.width / 2 > -178)
 					if (Input.mousePosition.x - Screen.width / 2 < -143)
 						if (Input.mousePosition.y - Screen.height / 2 > -7)
@@ -207,7 +206,7 @@ public class RacingGuiscriptRD2 : MonoBehaviour
 							}
 			// Right arrow, which steps forward through the courses, 3 then 1. These clicks use
 			// GetKeyDown, so each press changes the course only once.
-			if (Input.GetKeyDown(KeyCode.Mouse0) == flag)
+			if (Input.GetKeyDown(KeyCode.Mouse0))
 				if (Input.mousePosition.x - Screen.width / 2 > -125)
 					if (Input.mousePosition.x - Screen.width / 2 < -91)
 						if (Input.mousePosition.y - Screen.height / 2 > -7)
@@ -222,7 +221,7 @@ public class RacingGuiscriptRD2 : MonoBehaviour
 							}
 			// Lowering the stake uses GetKey, so holding the button repeats it. With delay set to
 			// 5, holding takes off 50 every sixth frame, and the stake never drops below 500.
-			if (Input.GetKey(KeyCode.Mouse0) == flag)
+			if (Input.GetKey(KeyCode.Mouse0))
 				if (Input.mousePosition.x - Screen.width / 2 > -178)
 					if (Input.mousePosition.x - Screen.width / 2 < -144)
 						if (Input.mousePosition.y - Screen.height / 2 > -140)
@@ -240,7 +239,7 @@ public class RacingGuiscriptRD2 : MonoBehaviour
 			// Raising the stake has two conditions. The stake must not exceed currentbet - 50, and
 			// mybet + 50 must be less than MoneyManager.money. For example, with a course minimum
 			// of 2000 and 5000 money, the stake can rise as far as 2000.
-			if (Input.GetKey(KeyCode.Mouse0) == flag)
+			if (Input.GetKey(KeyCode.Mouse0))
 				if (Input.mousePosition.x - Screen.width / 2 > -125)
 					if (Input.mousePosition.x - Screen.width / 2 < -91)
 						if (Input.mousePosition.y - Screen.height / 2 > -140)
@@ -258,27 +257,21 @@ public class RacingGuiscriptRD2 : MonoBehaviour
 			// Start button. It locks in the stake, moves the racemanager to (44, 8, -37.34), gives
 			// each ghost the course, sets each course's ghost textures, and unpauses the plane
 			// with raceactive set.
-			if (Input.GetKey(KeyCode.Mouse0) == flag)
+			if (Input.GetKey(KeyCode.Mouse0))
 				if (Input.mousePosition.x - Screen.width / 2 > -75)
 					if (Input.mousePosition.x - Screen.width / 2 < -41)
 						if (Input.mousePosition.y - Screen.height / 2 > -140)
 							if (Input.mousePosition.y - Screen.height / 2 < -105)
 							{
 								setbet = mybet;
-								float num = 44f;
-								Vector3 vector = racemanager.transform.position;
-								Vector3 vector2;
+								Vector3 position = racemanager.transform.position;
 								// Each assignment rebuilds the position with one axis changed, so
 								// the three steps set x, then y, then z in turn.
-								racemanager.transform.position = vector2 = new Vector3(vector.x = num, vector.y, vector.z);
-								int num2 = 8;
-								Vector3 vector3 = racemanager.transform.position;
-								Vector3 vector4;
-								racemanager.transform.position = vector4 = new Vector3(vector3.x, vector3.y = num2, vector3.z);
-								float num3 = 37.34f * -1f;
-								Vector3 vector5 = racemanager.transform.position;
-								Vector3 vector6;
-								racemanager.transform.position = vector6 = new Vector3(vector5.x, vector5.y, vector5.z = num3);
+								racemanager.transform.position = new Vector3(44f, position.y, position.z);
+								position = racemanager.transform.position;
+								racemanager.transform.position = new Vector3(position.x, 8f, position.z);
+								position = racemanager.transform.position;
+								racemanager.transform.position = new Vector3(position.x, position.y, -37.34f);
 								RuntimeServices.SetProperty(ghostfirst.GetComponent("NPCRaceghost"), "activerace", currentrace);
 								RuntimeServices.SetProperty(ghostsecond.GetComponent("NPCRaceghost"), "activerace", currentrace);
 								RuntimeServices.SetProperty(ghostthird.GetComponent("NPCRaceghost"), "activerace", currentrace);
@@ -309,7 +302,7 @@ public class RacingGuiscriptRD2 : MonoBehaviour
 							}
 			// Skip button. It unpauses the plane but leaves raceactive unset, so no race is run
 			// and setbet keeps its last value.
-			if (Input.GetKey(KeyCode.Mouse0) == flag)
+			if (Input.GetKey(KeyCode.Mouse0))
 				if (Input.mousePosition.x - Screen.width / 2 > -25)
 					if (Input.mousePosition.x - Screen.width / 2 < 10)
 						if (Input.mousePosition.y - Screen.height / 2 > -140)
@@ -383,19 +376,15 @@ public class RacingGuiscriptRD2 : MonoBehaviour
 	{
 		result = Mathf.Floor(result * 100);
 		result /= 100;
-		float num = 1f;
 		Color color = renderer.material.color;
-		Color color2;
-		renderer.material.color = color2 = new Color(color.r, color.g, color.b, color.a = num);
+		renderer.material.color = new Color(color.r, color.g, color.b, 1f);
 		RuntimeServices.SetProperty(gameObject.GetComponent("TextMesh"), "text", result + " Seconds");
 	}
 
 	public virtual void ShowStart(string textli)
 	{
-		float num = 1f;
 		Color color = renderer.material.color;
-		Color color2;
-		renderer.material.color = color2 = new Color(color.r, color.g, color.b, color.a = num);
+		renderer.material.color = new Color(color.r, color.g, color.b, 1f);
 		RuntimeServices.SetProperty(gameObject.GetComponent("TextMesh"), "text", textli);
 	}
 
@@ -410,7 +399,7 @@ public class RacingGuiscriptRD2 : MonoBehaviour
 		{
 			UnityRuntimeServices.Invoke(GameObject.Find("MoneyManager").GetComponent("MoneyManager"), "AddMoney", new object[1]
 			{
-				Mathf.Floor((float)setbet * 2.5f)
+				Mathf.Floor(setbet * 2.5f)
 			}, typeof(MonoBehaviour));
 			RuntimeServices.SetProperty(GameObject.Find("PlaneNew").GetComponent("PlanebewegungRev"), "raceactive", false);
 			// A win on a course unlocks shopArray[itemtype][4][itemnumber]. The reward popup is
@@ -443,7 +432,7 @@ public class RacingGuiscriptRD2 : MonoBehaviour
 		{
 			UnityRuntimeServices.Invoke(GameObject.Find("MoneyManager").GetComponent("MoneyManager"), "AddMoney", new object[1]
 			{
-				Mathf.Floor((float)setbet * 1.2f)
+				Mathf.Floor(setbet * 1.2f)
 			}, typeof(MonoBehaviour));
 			RuntimeServices.SetProperty(GameObject.Find("PlaneNew").GetComponent("PlanebewegungRev"), "raceactive", false);
 		}
@@ -451,7 +440,7 @@ public class RacingGuiscriptRD2 : MonoBehaviour
 		{
 			UnityRuntimeServices.Invoke(GameObject.Find("MoneyManager").GetComponent("MoneyManager"), "AddMoney", new object[1]
 			{
-				Mathf.Floor((float)setbet * 0.6f)
+				Mathf.Floor(setbet * 0.6f)
 			}, typeof(MonoBehaviour));
 			RuntimeServices.SetProperty(GameObject.Find("PlaneNew").GetComponent("PlanebewegungRev"), "raceactive", false);
 		}
