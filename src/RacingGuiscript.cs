@@ -210,7 +210,7 @@ if(Input.GetKeyDown(KeyCode.Mouse0) == true)
 		 y.y = x;
 		 racemanager.transform.position = y;
 		 
-	float z = 37.34f * -1;
+	float z = -37.34f;
 	Vector3 an = racemanager.transform.position;
 		 an.z = z;
 		 racemanager.transform.position = an;
