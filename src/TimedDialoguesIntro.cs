@@ -123,7 +123,7 @@ public class TimedDialoguesIntro : MonoBehaviour
                 RuntimeServices.SetProperty(myPlane.GetComponent("PlanebewegungRevIntro"), "myspeed",
                     RuntimeServices.InvokeBinaryOperator("op_Addition",
                         RuntimeServices.GetProperty(myPlane.GetComponent("PlanebewegungRevIntro"), "myspeed"),
-                        0.005f * -1));
+                        -0.005f));
             }
 
             if (
@@ -134,7 +134,7 @@ public class TimedDialoguesIntro : MonoBehaviour
                 RuntimeServices.SetProperty(myPlane.GetComponent("PlanebewegungRevIntro"), "minspeed",
                     RuntimeServices.InvokeBinaryOperator("op_Addition",
                         RuntimeServices.GetProperty(myPlane.GetComponent("PlanebewegungRevIntro"), "minspeed"),
-                        0.005f * -1));
+                        -0.005f));
             }
 
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan",
@@ -143,7 +143,7 @@ public class TimedDialoguesIntro : MonoBehaviour
                 RuntimeServices.SetProperty(myPlane.GetComponent("PlanebewegungRevIntro"), "maxspeed",
                     RuntimeServices.InvokeBinaryOperator("op_Addition",
                         RuntimeServices.GetProperty(myPlane.GetComponent("PlanebewegungRevIntro"), "maxspeed"),
-                        0.005f * -1));
+                        -0.005f));
             }
         }
 
