@@ -61,8 +61,6 @@ public class DialogueTrigger : MonoBehaviour
 	/// </summary>
 	public void OnTriggerEnter(Collider other)
 		{	
-		// The flags are compared with this local; each if is simply the flag's value.
-		bool True=true;  // to make if statements work True is defined.
 		// when collider of the trigger plane meets player the dialogue is triggered.
 		if(other.gameObject==myplane)
 			{
@@ -70,7 +68,7 @@ public class DialogueTrigger : MonoBehaviour
 				UnityRuntimeServices.Invoke(Texter.GetComponent("GUITalker"), "printMessage", new object[]{message, picture}, typeof(MonoBehaviour));
 			// part2: check if a plane is needed to instantiate, if false check next trigger else big B52 support squad
 			
-				if(instantiateplanes==True)
+				if(instantiateplanes)
 					{	/*  --- dialog10 to dialog17 init support squad ---
 						*	Spawns 3 different gameassets than passed with some position,every dialogue that uses this part
 						* 	uses different horde thats why there is a lot to override 3 assets into the parameters. Not 
@@ -89,21 +87,21 @@ public class DialogueTrigger : MonoBehaviour
 						Instantiate(plane3,new Vector3(-1310,20,110),Quaternion.identity);
 					}
 					// part5 - special case showing specific buttons related to free motion that HUDRingmanager uses
-				if(showbuttons==True)
+				if(showbuttons)
 					{	
 						// The method name is a string; the buttons texture is the only argument
 						// passed to ShowButtons.
 						UnityRuntimeServices.Invoke(buttonshower.GetComponent("Buttonsfader"), "ShowButtons", new object[]{buttons}, typeof(MonoBehaviour));
 					}
 				// part 6 -dialog 2 unlock specials actual module weired resets its lock often so be cautioous
-				if(unlockspecial==True)
+				if(unlockspecial)
 					{
 						// Sets the field through the runtime by name, so a renamed or missing
 						// "speciallocked" member only fails when this zone is entered.
 						RuntimeServices.SetProperty(playerOne.GetComponent("PlanebewegungRevIntro"), "speciallocked", false);
 					}
 				//part 7 -radar unlock -dialog 1
-				if(unlockradar==True)
+				if(unlockradar)
 					{
 						// The radar lock is reached by component and member name strings too, so
 						// renaming "radarlocked" or "HUDRingmanager" breaks this unlock at run
