@@ -28,8 +28,7 @@ public class Xboxmock : MonoBehaviour
 
     public void OnGUI()
     {
-        var val = true;
-        if (running == val)
+        if (running)
         {
             // A very low depth makes this GUI draw over the other OnGUI layers.
             GUI.depth = -100000;
