@@ -5,7 +5,7 @@ public class BlacklayEnd : MonoBehaviour {
     // Public member data
     public bool started = false;
     public float counter = 0;
-    public float currentalpha = -1 * 3f;
+    public float currentalpha = -3f;
     public Texture2D blacklay;
 
     // Update is called once per frame
