@@ -40,7 +40,6 @@ public class EnemyFirst : MonoBehaviour
 	
 		public void FixedUpdate ()
 		{
-				bool yes = 1 == 1;
 				//--------------------GET GameObjects and Components
 				//--------------------PlaneNew -- own name
 				//--------------------PlanePenelope -- battleplane in Scene
@@ -89,11 +88,11 @@ public class EnemyFirst : MonoBehaviour
 		
 				//--------------------Battleplane -- Search Mode 
 				if (myBattleplanebox) {
-						if (searchmode == yes && currentTarget) {
+						if (searchmode && currentTarget) {
 								UseSearchmode ();
 						}
 				
-						if (accompanymode == yes) {
+						if (accompanymode) {
 								UseAccompanymode();	
 								// Setting anxiousness to 100 makes the roll at the top of the next
 								// FixedUpdate always pass, so every step in accompany mode looks
