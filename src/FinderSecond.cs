@@ -83,7 +83,7 @@ public class FinderSecond : MonoBehaviour
     /// </summary>
     public void FixedUpdate()
     {
-        GameObject lastTarget;
+        GameObject newTarget;
         // Example: at anxiousness 0.5 the roll succeeds about one step in 200.
         if ((UnityEngine.Random.value * 100) < anxiousness)
         {
@@ -91,15 +91,15 @@ public class FinderSecond : MonoBehaviour
             // After a successful roll, a companion that is chasing a power-up goes back to the
             // player. The mode flags are left unchanged, so searchmode stays on and the plane now
             // steers toward the player.
-            if ((bool)currentTarget && currentTarget.tag == "powerup")
+            if (currentTarget && currentTarget.tag == "powerup")
                 currentTarget = playerOne;
             else
             {
-                lastTarget = GetTarget();
-                if ((bool)lastTarget)
-                    if ((lastTarget.transform.position - finderOne.transform.position).sqrMagnitude < 45000)
+                newTarget = GetTarget();
+                if (newTarget)
+                    if ((newTarget.transform.position - finderOne.transform.position).sqrMagnitude < 45000)
                     {
-                        currentTarget = lastTarget;
+                        currentTarget = newTarget;
                         searchmode = true;
                         accompanymode = false;
                     }
@@ -115,7 +115,7 @@ public class FinderSecond : MonoBehaviour
                 }
             }
         }
-        else if ((bool)currentTarget)
+        else if (currentTarget)
         {
             // Anxiousness grows slowly while chasing and five times faster while escorting.
             // However, accompany mode resets it to 100 every step below.
@@ -124,7 +124,7 @@ public class FinderSecond : MonoBehaviour
             if (currentTarget == playerOne)
                 anxiousness += 0.001f;
         }
-        if ((bool)finderOne)
+        if (finderOne)
         {
             if (searchmode)
                 UseSearchmode();
@@ -140,12 +140,12 @@ public class FinderSecond : MonoBehaviour
         float oldpositionangle;
         Vector3 finderpartsfront;
         Vector3 finderpartsnose;
-        float newangle;
-        Vector3 rotaterangles;
-        float newangle2;
-        Vector3 rotaterangles2;
-        float newangle3;
-        Vector3 rotaterangles3;
+        float frontbank;
+        Vector3 frontangles;
+        float nosebank;
+        Vector3 noseangles;
+        float playerpitch;
+        Vector3 playerangles;
         if (!RuntimeServices.EqualityOperator(oldposition, null))
         {
             // Banking: the angle between the last step's movement and the box's -right axis (the
@@ -164,17 +164,17 @@ public class FinderSecond : MonoBehaviour
                 {
                     // Example: a 4 degree turn per step gives 360 - 20 = 340 on one side, and 20
                     // on the other.
-                    newangle = 360 - (oldpositionangle * 5);
-                    rotaterangles = finderOneRotater.transform.localEulerAngles;
-                    rotaterangles.x = newangle;
-                    finderOneRotater.transform.localEulerAngles = rotaterangles;
+                    frontbank = 360 - (oldpositionangle * 5);
+                    frontangles = finderOneRotater.transform.localEulerAngles;
+                    frontangles.x = frontbank;
+                    finderOneRotater.transform.localEulerAngles = frontangles;
                 }
                 if (finderpartsfront.sqrMagnitude > finderpartsnose.sqrMagnitude)
                 {
-                    newangle2 = 0 + (oldpositionangle * 5);
-                    rotaterangles2 = finderOneRotater.transform.localEulerAngles;
-                    rotaterangles2.x = newangle2;
-                    finderOneRotater.transform.localEulerAngles = rotaterangles2;
+                    nosebank = 0 + (oldpositionangle * 5);
+                    noseangles = finderOneRotater.transform.localEulerAngles;
+                    noseangles.x = nosebank;
+                    finderOneRotater.transform.localEulerAngles = noseangles;
                 }
             }
             else
@@ -184,10 +184,10 @@ public class FinderSecond : MonoBehaviour
                 // read by name at runtime.
                 if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(playerOne.GetComponent("PlanebewegungRev"), "barrelrollleft"), false) && RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(playerOne.GetComponent("PlanebewegungRev"), "barrelrollright"), false))
                 {
-                    newangle3 = playerOne.transform.localEulerAngles.x;
-                    rotaterangles3 = finderOneRotater.transform.localEulerAngles;
-                    rotaterangles3.x = newangle3;
-                    finderOneRotater.transform.localEulerAngles = rotaterangles3;
+                    playerpitch = playerOne.transform.localEulerAngles.x;
+                    playerangles = finderOneRotater.transform.localEulerAngles;
+                    playerangles.x = playerpitch;
+                    finderOneRotater.transform.localEulerAngles = playerangles;
                 }
             }
         }
@@ -201,27 +201,25 @@ public class FinderSecond : MonoBehaviour
     /// </summary>
     public GameObject GetTarget()
     {
-        GameObject[] objectArray = null;
-        objectArray = GameObject.FindGameObjectsWithTag("powerup");
-        GameObject finalPlayer = null;
+        GameObject[] targets = GameObject.FindGameObjectsWithTag("powerup");
+        GameObject closest = null;
         float nearestDistanceSqr = Mathf.Infinity;
         Vector3 currentPosition = transform.position;
         Vector3 directionToTarget;
         float dSqrToTarget;
         int index = 0;
-        GameObject[] targets = objectArray;
         for (int count = targets.Length; index < count; index++)
         {
             directionToTarget = targets[index].transform.position - currentPosition;
             dSqrToTarget = directionToTarget.sqrMagnitude;
             if (dSqrToTarget < nearestDistanceSqr)
             {
-                finalPlayer = targets[index];
+                closest = targets[index];
                 nearestDistanceSqr = dSqrToTarget;
             }
         }
 
-        return finalPlayer;
+        return closest;
     }
 
     /// <summary>
@@ -230,7 +228,7 @@ public class FinderSecond : MonoBehaviour
     /// </summary>
     public void UseSearchmode()
     {
-        if ((bool)currentTarget)
+        if (currentTarget)
         {
             // Travel is along local x, so transform.right is the heading used for the angle below.
             finderOne.transform.Translate(planespeed, 0, 0);

@@ -76,21 +76,21 @@ public class FinderSecondIntro : MonoBehaviour
     /// </summary>
     public void FixedUpdate()
     {
-        GameObject lastTarget;
+        GameObject newTarget;
         if ((UnityEngine.Random.value * 100) < anxiousness)
         {
             anxiousness = 0;
             // A successful roll while chasing sends the companion back to the player. The flags
             // stay as they were, so search mode steers toward the player.
-            if ((bool)currentTarget && currentTarget.tag == "powerup")
+            if (currentTarget && currentTarget.tag == "powerup")
                 currentTarget = playerOne;
             else
             {
-                lastTarget = GetTarget();
-                if ((bool)lastTarget)
-                    if ((lastTarget.transform.position - finderOne.transform.position).sqrMagnitude < 45000)
+                newTarget = GetTarget();
+                if (newTarget)
+                    if ((newTarget.transform.position - finderOne.transform.position).sqrMagnitude < 45000)
                     {
-                        currentTarget = lastTarget;
+                        currentTarget = newTarget;
                         searchmode = true;
                         accompanymode = false;
                     }
@@ -106,14 +106,14 @@ public class FinderSecondIntro : MonoBehaviour
                 }
             }
         }
-        else if ((bool)currentTarget)
+        else if (currentTarget)
         {
             if (currentTarget.tag == "powerup")
                 anxiousness += 0.0002f;
             if (currentTarget == playerOne)
                 anxiousness += 0.001f;
         }
-        if ((bool)finderOne)
+        if (finderOne)
         {
             if (searchmode)
                 UseSearchmode();
@@ -129,12 +129,12 @@ public class FinderSecondIntro : MonoBehaviour
         float oldpositionangle;
         Vector3 finderpartsfront;
         Vector3 finderpartsnose;
-        float newangle;
-        Vector3 rotaterangles;
-        float newangle2;
-        Vector3 rotaterangles2;
-        float newangle3;
-        Vector3 rotaterangles3;
+        float frontbank;
+        Vector3 frontangles;
+        float nosebank;
+        Vector3 noseangles;
+        float playerpitch;
+        Vector3 playerangles;
         if (!RuntimeServices.EqualityOperator(oldposition, null))
         {
             // The bank is the angle between the last movement and -right, times 5. Example: 4
@@ -149,17 +149,17 @@ public class FinderSecondIntro : MonoBehaviour
                 // sign of the bank.
                 if (finderpartsfront.sqrMagnitude < finderpartsnose.sqrMagnitude)
                 {
-                    newangle = 360 - (oldpositionangle * 5);
-                    rotaterangles = finderOneRotater.transform.localEulerAngles;
-                    rotaterangles.x = newangle;
-                    finderOneRotater.transform.localEulerAngles = rotaterangles;
+                    frontbank = 360 - (oldpositionangle * 5);
+                    frontangles = finderOneRotater.transform.localEulerAngles;
+                    frontangles.x = frontbank;
+                    finderOneRotater.transform.localEulerAngles = frontangles;
                 }
                 if (finderpartsfront.sqrMagnitude > finderpartsnose.sqrMagnitude)
                 {
-                    newangle2 = 0 + (oldpositionangle * 5);
-                    rotaterangles2 = finderOneRotater.transform.localEulerAngles;
-                    rotaterangles2.x = newangle2;
-                    finderOneRotater.transform.localEulerAngles = rotaterangles2;
+                    nosebank = 0 + (oldpositionangle * 5);
+                    noseangles = finderOneRotater.transform.localEulerAngles;
+                    noseangles.x = nosebank;
+                    finderOneRotater.transform.localEulerAngles = noseangles;
                 }
             }
             else
@@ -168,10 +168,10 @@ public class FinderSecondIntro : MonoBehaviour
                 // PlanebewegungRevIntro reports a barrel roll.
                 if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(playerOne.GetComponent("PlanebewegungRevIntro"), "barrelrollleft"), false) && RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(playerOne.GetComponent("PlanebewegungRevIntro"), "barrelrollright"), false))
                 {
-                    newangle3 = playerOne.transform.localEulerAngles.x;
-                    rotaterangles3 = finderOneRotater.transform.localEulerAngles;
-                    rotaterangles3.x = newangle3;
-                    finderOneRotater.transform.localEulerAngles = rotaterangles3;
+                    playerpitch = playerOne.transform.localEulerAngles.x;
+                    playerangles = finderOneRotater.transform.localEulerAngles;
+                    playerangles.x = playerpitch;
+                    finderOneRotater.transform.localEulerAngles = playerangles;
                 }
             }
         }
@@ -184,27 +184,25 @@ public class FinderSecondIntro : MonoBehaviour
     /// </summary>
     public GameObject GetTarget()
     {
-        GameObject[] objectArray = null;
-        objectArray = GameObject.FindGameObjectsWithTag("powerup");
-        GameObject finalPlayer = null;
+        GameObject[] targets = GameObject.FindGameObjectsWithTag("powerup");
+        GameObject closest = null;
         float nearestDistanceSqr = Mathf.Infinity;
         Vector3 currentPosition = transform.position;
         Vector3 directionToTarget;
         float dSqrToTarget;
         int index = 0;
-        GameObject[] targets = objectArray;
         for (int count = targets.Length; index < count; index++)
         {
             directionToTarget = targets[index].transform.position - currentPosition;
             dSqrToTarget = directionToTarget.sqrMagnitude;
             if (dSqrToTarget < nearestDistanceSqr)
             {
-                finalPlayer = targets[index];
+                closest = targets[index];
                 nearestDistanceSqr = dSqrToTarget;
             }
         }
 
-        return finalPlayer;
+        return closest;
     }
 
     /// <summary>
@@ -213,7 +211,7 @@ public class FinderSecondIntro : MonoBehaviour
     /// </summary>
     public void UseSearchmode()
     {
-        if ((bool)currentTarget)
+        if (currentTarget)
         {
             finderOne.transform.Translate(planespeed, 0, 0);
             Vector3 finderpartsfrontmode;
