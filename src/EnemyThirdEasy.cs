@@ -154,7 +154,7 @@ public class EnemyThirdEasy : EnemyThird
 								dropped = true;
 						}
 			
-						grafik.transform.Rotate (0, 0, 0.8f * -1);
+						grafik.transform.Rotate (0, 0, -0.8f);
 						// The fall moves in local axes, 0.5 forward and 1 down per step, while the
 						// model spins around its Z axis.
 						transform.Translate (.5f, -1, 0);
