@@ -27,8 +27,6 @@ public class EnemyThirdHard : EnemyThird
 	public void FixedUpdate()
 	{
 	
-	bool play = true;
-
 	// Angle is measured from transform.right because the plane flies along +X (see Translate
 	// below), so angle near 0 means the target is dead ahead.
 	float angle = Vector3.Angle(transform.right, currentTarget.transform.position-transform.position);
@@ -129,7 +127,7 @@ public class EnemyThirdHard : EnemyThird
 
 	// Counts down only while locked; the first lock lasts 80 steps, later ones 100 because the
 	// counter is reset to 100.
-	if(locked == play)
+	if(locked)
 		{
 		lockedcounter--;
 		
@@ -175,7 +173,7 @@ public class EnemyThirdHard : EnemyThird
 			dropped = true;
 			}
 		
-		grafik.transform.Rotate(0, 0, 0.8f*-1);
+		grafik.transform.Rotate(0, 0, -0.8f);
 		transform.Translate(0.5f, -1, 0);
 		
 		// Alpha drops 0.01 per step, reaching zero after about 100 steps; it can go slightly

@@ -31,8 +31,6 @@ public class EnemyThirdMedium : EnemyThird
 	public void FixedUpdate()
 	{
 	
-	bool play = true;
-
 	// Measured against transform.right since movement is along local X; near 0 means the target is
 	// straight ahead.
 	float angle = Vector3.Angle(transform.right, currentTarget.transform.position-transform.position);
@@ -127,7 +125,7 @@ public class EnemyThirdMedium : EnemyThird
 			}
 
 	// Lock lasts 80 steps the first time and 100 afterwards, as the counter resets to 100.
-	if(locked == play)
+	if(locked)
 		{
 		lockedcounter--;
 		
@@ -167,7 +165,7 @@ public class EnemyThirdMedium : EnemyThird
 			dropped = true;
 			}
 		
-		grafik.transform.Rotate(0, 0, 0.8f*-1);
+		grafik.transform.Rotate(0, 0, -0.8f);
 		transform.Translate(0.5f, -1, 0);
 		
 		foreach (Renderer renderer in GetComponentsInChildren (typeof(Renderer)))
