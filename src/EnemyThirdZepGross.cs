@@ -104,8 +104,6 @@ public class EnemyThirdZepGross : MonoBehaviour
 	public void FixedUpdate()
 	{
 		
-		bool gh= true;
-		EnemyThirdZepGross gg= this;
 		
 		
 		// The squared distance of 28000 is about 167 units. Outside it the ship neither steers,
@@ -193,7 +191,7 @@ public class EnemyThirdZepGross : MonoBehaviour
 			
 			// The lock lasts 80 ticks and then resets for the next volley. The 100-tick shot
 			// cooldown outlasts it, so the ship turns for about 20 ticks before it can fire again.
-			if(locked==gh){
+			if(locked){
 			lockedcounter--;
 			if(lockedcounter==0){
 				lockedcounter=80;
@@ -310,12 +308,12 @@ public class EnemyThirdZepGross : MonoBehaviour
 			
 	
 			// Pitching while still translating along local up makes the wreck tumble forward.
-			transform.Rotate(0.2f*-1, 0, 0);
+			transform.Rotate(-0.2f, 0, 0);
 			transform.Translate(0, planespeed, 0);
 		
 				
 				
-			gg.Jitter(intensitaet);
+			Jitter(intensitaet);
 			// The shake grows by 0.05 per tick from 0.1 and reaches full strength after about 18
 			// ticks.
 			if(intensitaet<1){intensitaet=intensitaet+0.05f;}

@@ -83,8 +83,6 @@ public class EnemyThirdZepKlein : MonoBehaviour
 	public void FixedUpdate()
 	{
 		
-		bool dw= true;
-		EnemyThirdZepKlein dv= this;
 		
 		// The squared distance of 22000 is about 148 units, a shorter reach than the large ship's.
 		if ((playerOne.transform.position- transform.position).sqrMagnitude<22000){ currentTarget=playerOne;}
@@ -164,7 +162,7 @@ public class EnemyThirdZepKlein : MonoBehaviour
 			
 			
 			
-			if(locked==dw){
+			if(locked){
 			lockedcounter--;
 			if(lockedcounter==0){
 				lockedcounter=80;
@@ -242,12 +240,12 @@ public class EnemyThirdZepKlein : MonoBehaviour
 			if(downwards<5){downwards=downwards*1.01f;}
 			
 	
-			transform.Rotate(0.2f*-1, 0, 0);
+			transform.Rotate(-0.2f, 0, 0);
 			transform.Translate(0, planespeed, 0);
 			
 				
 				
-			 dv.Jitter(intensitaet);
+			 Jitter(intensitaet);
 			// The shake reaches full strength after about 18 ticks.
 			if(intensitaet<1){intensitaet=intensitaet+0.05f;}
 			
