@@ -23,7 +23,6 @@ public class AICannon : MonoBehaviour
 
     public void FixedUpdate()
     {
-     AICannon cself = this;
      if(activated == true) 
      if(targetEnemy) 
  {
@@ -45,7 +44,7 @@ public class AICannon : MonoBehaviour
  }
  else
  {
- cself.FindNewEnemy();
+ FindNewEnemy();
  // With no target the cannon keeps only its yaw, levelling its barrel.
  Vector3 angles = transform.localEulerAngles;
  angles.x = 0;
