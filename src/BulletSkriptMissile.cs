@@ -13,8 +13,7 @@ public class BulletSkriptMissile : MonoBehaviour {
     public void Start() {
         // The target is picked once at spawn; if it is destroyed the missile removes itself on the
         // next step.
-        BulletSkriptMissile cs = this;
-        currentTarget = cs.GetTarget();
+        currentTarget = GetTarget();
         playerOne = GameObject.Find("PlaneNew");
     }
 
@@ -31,7 +30,7 @@ public class BulletSkriptMissile : MonoBehaviour {
         Vector3 a = currentTarget.transform.position - (transform.position - transform.forward);
         Vector3 b = currentTarget.transform.position - (transform.position + transform.forward);
         float ang = Vector3.Angle(transform.right, currentTarget.transform.position - transform.position);
-        if ((float)a.sqrMagnitude < (float)b.sqrMagnitude) {
+        if (a.sqrMagnitude < b.sqrMagnitude) {
             // Exact boundary angles such as 150, 120, 80, 50 and 5 match no band, so no turn
             // happens on those steps.
             if (ang > 150) transform.Rotate(0, planerotation * 1.2f, 0);
@@ -41,7 +40,7 @@ public class BulletSkriptMissile : MonoBehaviour {
             if (ang > 5 && ang < 50) transform.Rotate(0, planerotation * 0.4f, 0);
             if (ang > 0.5d && ang < 5) transform.Rotate(0, planerotation * 0.2f, 0);
         }
-        if ((float)a.sqrMagnitude > (float)b.sqrMagnitude) {
+        if (a.sqrMagnitude > b.sqrMagnitude) {
             if (ang > 150) transform.Rotate(0, planerotation * -1 * 1.2f, 0);
             if (ang > 120 && ang < 150) transform.Rotate(0, planerotation * -1 * 1.8f, 0);
             if (ang > 80 && ang < 120) transform.Rotate(0, planerotation * -1 * 1.2f, 0);
@@ -71,18 +70,18 @@ public class BulletSkriptMissile : MonoBehaviour {
     public GameObject GetTarget() {
         GameObject[] go = null;
         go = GameObject.FindGameObjectsWithTag("enemy");
-        GameObject m = null;
+        GameObject closest = null;
         float distance = Mathf.Infinity;
         Vector3 position = transform.position;
         foreach (var go2 in go) {
             Vector3 diff = go2.transform.position - position;
             float curDistance = diff.sqrMagnitude;
             if (curDistance < distance) {
-                m = go2;
+                closest = go2;
                 distance = curDistance;
             }
         }
-        return m;
+        return closest;
     }
 
     public void Main() {}
