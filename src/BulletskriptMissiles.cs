@@ -62,9 +62,8 @@ public class BulletskriptMissiles : MonoBehaviour
 
     public void Start()
     {
-        BulletskriptMissiles bulletskriptMissiles = this;
         playerOne = GameObject.Find("PlaneNew");
-        mytarget = bulletskriptMissiles.GetTarget();
+        mytarget = GetTarget();
         if (mytarget == null)
         {
             // With no target ahead the cluster is destroyed, but Destroy takes effect at frame
@@ -92,7 +91,6 @@ public class BulletskriptMissiles : MonoBehaviour
 
     public void FixedUpdate()
     {
-        BulletskriptMissiles bulletskriptMissiles = this;
         if (playerOne == null)
         {
             playerOne = GameObject.Find("PlaneNew");
@@ -124,9 +122,9 @@ public class BulletskriptMissiles : MonoBehaviour
         {
             missile1.transform.Translate(2f, 0, 0);
             missile2.transform.Translate(0.66f, 0.8f, 0);
-            missile3.transform.Translate(1.6f * -1, 0.33f, 0);
-            missile4.transform.Translate(1.6f * -1, 0.33f * -1, 0);
-            missile5.transform.Translate(0.66f, 0.8f * -1, 0);
+            missile3.transform.Translate(-1.6f, 0.33f, 0);
+            missile4.transform.Translate(-1.6f, -0.33f, 0);
+            missile5.transform.Translate(0.66f, -0.8f, 0);
         }
 
         // On step 15 each offset is divided by the squared target distance, so later multiplying
@@ -163,7 +161,7 @@ public class BulletskriptMissiles : MonoBehaviour
             // it detonates.
             if ((mytarget.transform.position - transform.position).sqrMagnitude > lastdistance)
             {
-                bulletskriptMissiles.Explode();
+                Explode();
             }
         }
 
@@ -175,11 +173,10 @@ public class BulletskriptMissiles : MonoBehaviour
 
     public void OnTriggerEnter(Collider other)
     {
-        BulletskriptMissiles bulletskriptMissiles = this;
         // Only the chosen target triggers damage; other colliders are passed through.
         if (mytarget != null && RuntimeServices.EqualityOperator(other, mytarget.collider))
         {
-            bulletskriptMissiles.Explode();
+            Explode();
             if (other.tag == "enemy")
             {
                 UnityObject.Instantiate(realexplosion, transform.position, Quaternion.identity);
@@ -232,27 +229,26 @@ public class BulletskriptMissiles : MonoBehaviour
 
     public GameObject GetTarget()
     {
-        GameObject[] array = null;
-        array = GameObject.FindGameObjectsWithTag("enemy");
+        GameObject[] enemies = null;
+        enemies = GameObject.FindGameObjectsWithTag("enemy");
         GameObject result = null;
-        int num = 10000;
+        int closestDistance = 10000;
         Vector3 position = transform.position;
-        GameObject[] array2 = array;
-        for (int i = 0; i < array2.Length; i = checked(i + 1))
+        for (int i = 0; i < enemies.Length; i = checked(i + 1))
         {
-            if (!(Vector3.Angle(array2[i].transform.position - transform.position, transform.right) < 90))
+            if (!(Vector3.Angle(enemies[i].transform.position - transform.position, transform.right) < 90))
             {
                 continue;
             }
 
-            Vector3 vector = array2[i].transform.position - position;
-            float num2 = vector.sqrMagnitude;
-            if (num2 < (float)num)
+            Vector3 diff = enemies[i].transform.position - position;
+            float distance = diff.sqrMagnitude;
+            if (distance < closestDistance)
             {
-                result = array2[i];
+                result = enemies[i];
                 // The best distance is kept as an int, so candidates differing by less than 1
                 // squared unit may tie toward the later one.
-                num = checked((int)num2);
+                closestDistance = checked((int)distance);
             }
         }
 
@@ -264,16 +260,16 @@ public class BulletskriptMissiles : MonoBehaviour
         myspeed = 0;
         if (missile1.transform.Find("body") != null)
         {
-            object obj = missile1.transform.Find("flames").GetComponent("EllipsoidParticleEmitter");
-            object obj2 = missile2.transform.Find("flames").GetComponent("EllipsoidParticleEmitter");
-            object obj3 = missile3.transform.Find("flames").GetComponent("EllipsoidParticleEmitter");
-            object obj4 = missile4.transform.Find("flames").GetComponent("EllipsoidParticleEmitter");
-            object obj5 = missile5.transform.Find("flames").GetComponent("EllipsoidParticleEmitter");
-            RuntimeServices.SetProperty(obj, "emit", false);
-            RuntimeServices.SetProperty(obj2, "emit", false);
-            RuntimeServices.SetProperty(obj3, "emit", false);
-            RuntimeServices.SetProperty(obj4, "emit", false);
-            RuntimeServices.SetProperty(obj5, "emit", false);
+            object flames1 = missile1.transform.Find("flames").GetComponent("EllipsoidParticleEmitter");
+            object flames2 = missile2.transform.Find("flames").GetComponent("EllipsoidParticleEmitter");
+            object flames3 = missile3.transform.Find("flames").GetComponent("EllipsoidParticleEmitter");
+            object flames4 = missile4.transform.Find("flames").GetComponent("EllipsoidParticleEmitter");
+            object flames5 = missile5.transform.Find("flames").GetComponent("EllipsoidParticleEmitter");
+            RuntimeServices.SetProperty(flames1, "emit", false);
+            RuntimeServices.SetProperty(flames2, "emit", false);
+            RuntimeServices.SetProperty(flames3, "emit", false);
+            RuntimeServices.SetProperty(flames4, "emit", false);
+            RuntimeServices.SetProperty(flames5, "emit", false);
             UnityObject.Destroy(missile1.transform.Find("body").gameObject);
             UnityObject.Destroy(missile2.transform.Find("body").gameObject);
             UnityObject.Destroy(missile3.transform.Find("body").gameObject);
