@@ -29,21 +29,21 @@ public class BulletskriptShotgun : MonoBehaviour
         // of 2000, about 45 units. At 1500 alpha is 0.5.
         if ((transform.position - playerOne.transform.position).sqrMagnitude > 1000)
         {
-            float num = 1f - 0.001f * ((transform.position - playerOne.transform.position).sqrMagnitude - 1000);
+            float alpha = 1f - 0.001f * ((transform.position - playerOne.transform.position).sqrMagnitude - 1000);
             Color color = transform.Find("body").renderer.material.color;
-            color.a = num;
+            color.a = alpha;
             transform.Find("body").renderer.material.color = color;
-            float num3 = 1f - 0.001f * ((transform.position - playerOne.transform.position).sqrMagnitude - 1000);
-            object obj = transform.Find("body").GetComponent("TrailRenderer");
-            object property = Boo.Lang.Runtime.RuntimeServices.GetProperty(obj, "material");
-            object property2 = Boo.Lang.Runtime.RuntimeServices.GetProperty(property, "color");
-            Boo.Lang.Runtime.RuntimeServices.SetProperty(property2, "a", num3);
+            float trailAlpha = 1f - 0.001f * ((transform.position - playerOne.transform.position).sqrMagnitude - 1000);
+            object trail = transform.Find("body").GetComponent("TrailRenderer");
+            object trailMaterial = Boo.Lang.Runtime.RuntimeServices.GetProperty(trail, "material");
+            object trailColor = Boo.Lang.Runtime.RuntimeServices.GetProperty(trailMaterial, "color");
+            Boo.Lang.Runtime.RuntimeServices.SetProperty(trailColor, "a", trailAlpha);
             // Writes the changed color struct back through material onto the trail renderer, since
             // editing a copied Color alone would not stick.
             UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[]
             {
-                new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(property, "color", property2),
-                new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(obj, "material", property),
+                new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(trailMaterial, "color", trailColor),
+                new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(trail, "material", trailMaterial),
             });
         }
 
@@ -73,8 +73,8 @@ public class BulletskriptShotgun : MonoBehaviour
         {
             UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
             object component = other.GetComponent("PlanebewegungRev");
-            object property = Boo.Lang.Runtime.RuntimeServices.GetProperty(component, "health");
-            Boo.Lang.Runtime.RuntimeServices.SetProperty(component, "health", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", property, 10));
+            object health = Boo.Lang.Runtime.RuntimeServices.GetProperty(component, "health");
+            Boo.Lang.Runtime.RuntimeServices.SetProperty(component, "health", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", health, 10));
             UnityEngine.Object.Destroy(gameObject);
         }
     }

@@ -46,9 +46,9 @@ public class BulletskriptTurret : MonoBehaviour
         {
             UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
             object component = other.GetComponent("PlanebewegungRev");
-            object property = Boo.Lang.Runtime.RuntimeServices.GetProperty(component, "health");
+            object health = Boo.Lang.Runtime.RuntimeServices.GetProperty(component, "health");
             Boo.Lang.Runtime.RuntimeServices.SetProperty(component, "health", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction",
-                property, 10));
+                health, 10));
             UnityEngine.Object.Destroy(gameObject);
         }
     }
