@@ -19,7 +19,6 @@ public class Aalskript : MonoBehaviour
     //so after a number of calls new directions are calculated to get a "random" movement pattern
     public void FixedUpdate()
     {
-        Aalskript aalskriptself = this;
   
   
   
@@ -31,7 +30,7 @@ public class Aalskript : MonoBehaviour
         // After 200 straight steps the head turns 0.8 degrees per step until directionAngle falls
         // under 3.
         if(anglecounter >200)
-        aalskriptself.NewRandomDirection();
+        NewRandomDirection();
   }
         
         
@@ -52,7 +51,7 @@ public class Aalskript : MonoBehaviour
     }
     else
     {
-    aalKopf.transform.Rotate(0, 0.8f*-1 ,0);
+    aalKopf.transform.Rotate(0, -0.8f ,0);
     directionAngle = directionAngle - 0.8f;
     }
     

@@ -16,7 +16,6 @@ public class AalskriptNew : MonoBehaviour
     
     public void FixedUpdate()
     {
-        AalskriptNew aalskriptnewself = this;
   
   
   
@@ -27,7 +26,7 @@ public class AalskriptNew : MonoBehaviour
         // After 150 straight steps the head turns 0.2 degrees per step, so a 60 degree turn takes
         // 285 steps.
         if(anglecounter >150)
-        aalskriptnewself.NewRandomDirection();
+        NewRandomDirection();
   }
         
         
@@ -52,7 +51,7 @@ else
 // Right turns rotate negative around y, left turns positive; both use up directionAngle alike.
 if(directionType == "right")
 {
-aalKopf.transform.Rotate(0, 0.2f*-1 ,0);
+aalKopf.transform.Rotate(0, -0.2f ,0);
 directionAngle = directionAngle - 0.2f;
 }
 
