@@ -28,9 +28,6 @@ public class AalskriptThird : MonoBehaviour {
 
     // Update is called once per frame
     public void FixedUpdate() {
-        bool cd = true;
-        AalskriptThird cc = this;
-
         // Start is held back for delay physics steps; at the default 300 with a 0.02 s fixed step
         // that is about six seconds.
         if (!starting) {
@@ -43,32 +40,31 @@ public class AalskriptThird : MonoBehaviour {
         if (aalKopf && starting) {
             // While rising or diving the head moves at aalspeed and keeps yawing 0.2 degrees per
             // step; otherwise it moves at a fixed 0.3 without yaw.
-            if (ascent == cd || descent == cd) {
+            if (ascent || descent) {
                 aalKopf.transform.Translate(aalspeed, 0, 0);
-                aalKopf.transform.Rotate(0, -1 * 0.2f, 0, Space.World);
+                aalKopf.transform.Rotate(0, -0.2f, 0, Space.World);
             } else {
                 aalKopf.transform.Translate(0.3f, 0, 0);
             }
 
             // calc Z
 
-            if (ascent == cd) {
+            if (ascent) {
                 // Rising only tilts above y = -140; below that the head just moves forward.
                 if (aalKopf.transform.position.y > -140) {
                     // eulerAngles.z is always in 0..360, so the "< 0" test never holds; the rise
                     // ends once the tilt wraps past 80, at which point z is reset to level.
                     if (aalKopf.transform.eulerAngles.z < 0 || aalKopf.transform.eulerAngles.z > 80) {
                         ascent = false;
-                        float v = 0;
-                        var x = aalKopf.transform.eulerAngles;
-                        x.z = v;
-                        aalKopf.transform.eulerAngles = x;
+                        var angles = aalKopf.transform.eulerAngles;
+                        angles.z = 0;
+                        aalKopf.transform.eulerAngles = angles;
                     } else {
                         // Each step tilts 0.1 degrees and slows by 0.01, never below 0.3.
-                        float r = aalKopf.transform.eulerAngles.z - 0.1f;
-                        var y = aalKopf.transform.eulerAngles;
-                        y.z = r;
-                        aalKopf.transform.eulerAngles = y;
+                        float tiltedZ = aalKopf.transform.eulerAngles.z - 0.1f;
+                        var angles = aalKopf.transform.eulerAngles;
+                        angles.z = tiltedZ;
+                        aalKopf.transform.eulerAngles = angles;
                         if (aalspeed - 0.01f >= 0.3f) {
                             aalspeed -= 0.01f;
                         }
@@ -78,7 +74,7 @@ public class AalskriptThird : MonoBehaviour {
 
             // descent
 
-            float dist = (float)((aalKopf.transform.position - aalZiel.transform.position).sqrMagnitude);
+            float dist = (aalKopf.transform.position - aalZiel.transform.position).sqrMagnitude;
             // Squared distance, so the dive starts within about 424 units of the target. descent
             // is never cleared afterwards.
             if (dist < 180000) {
@@ -87,10 +83,10 @@ public class AalskriptThird : MonoBehaviour {
                 // Near level (0 or above 330) the nose keeps tilting down 0.1 per step and speed
                 // recovers by 0.01 up to 0.4.
                 if (z == 0 || z > 330) {
-                    float r = aalKopf.transform.eulerAngles.z - 0.1f;
-                    var x = aalKopf.transform.eulerAngles;
-                    x.z = r;
-                    aalKopf.transform.eulerAngles = x;
+                    float tiltedZ = aalKopf.transform.eulerAngles.z - 0.1f;
+                    var angles = aalKopf.transform.eulerAngles;
+                    angles.z = tiltedZ;
+                    aalKopf.transform.eulerAngles = angles;
                     if (aalspeed + 0.01f <= 0.4f) {
                         aalspeed += 0.01f;
                     }
@@ -98,15 +94,15 @@ public class AalskriptThird : MonoBehaviour {
                 // This tilt also applies when z is 0, so a level head turns 0.2 degrees in that
                 // step.
                 if (z < 10) {
-                    float r = aalKopf.transform.eulerAngles.z - 0.1f;
-                    var x = aalKopf.transform.eulerAngles;
-                    x.z = r;
-                    aalKopf.transform.eulerAngles = x;
+                    float tiltedZ = aalKopf.transform.eulerAngles.z - 0.1f;
+                    var angles = aalKopf.transform.eulerAngles;
+                    angles.z = tiltedZ;
+                    aalKopf.transform.eulerAngles = angles;
                 }
             }
 
             if (!ascent && !descent) {
-                cc.TurnChance();
+                TurnChance();
             }
 
             // Checks this object's own position, not the head's.
@@ -118,23 +114,23 @@ public class AalskriptThird : MonoBehaviour {
 
     // random direction by axis (not working)
     public void NewRandomDirection() {
-        // a is a fresh local each call, so the else branch never matches "right" or "left" and no
-        // turn happens.
-        string a = default(string);
+        // direction is a fresh local each call, so the else branch never matches "right" or "left"
+        // and no turn happens.
+        string direction = default(string);
         if (directionAngle < 3) {
             directionAngle = (Random.value * 100) + 10;
             anglecounter = 0;
             if (Random.value * 2 > 1) {
-                a = "right";
+                direction = "right";
             } else {
-                a = "left";
+                direction = "left";
             }
         } else {
-            if (a == "right") {
-                aalKopf.transform.Rotate(0, 0.2f * -1, 0);
+            if (direction == "right") {
+                aalKopf.transform.Rotate(0, -0.2f, 0);
                 directionAngle -= 0.2f;
             }
-            if (a == "left") {
+            if (direction == "left") {
                 aalKopf.transform.Rotate(0, 0.2f, 0);
                 directionAngle -= 0.2f;
             }
@@ -154,11 +150,11 @@ public class AalskriptThird : MonoBehaviour {
                         - (aalKopf.transform.position - aalKopf.transform.forward * 10);
             rightside = aalZiel.transform.position
                         - (aalKopf.transform.position + aalKopf.transform.forward * 10);
-        } else if ((float)leftside.sqrMagnitude < (float)rightside.sqrMagnitude) {
+        } else if (leftside.sqrMagnitude < rightside.sqrMagnitude) {
             aalKopf.transform.Rotate(0, 0.2f, 0);
             directionAngle -= 0.2f;
         } else {
-            aalKopf.transform.Rotate(0, -1 * 0.2f, 0);
+            aalKopf.transform.Rotate(0, -0.2f, 0);
             directionAngle -= 0.2f;
         }
     }
