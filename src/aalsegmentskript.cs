@@ -31,20 +31,17 @@ public class aalsegmentskript : MonoBehaviour
 
     public void FixedUpdate()
     {
-        var flag = TargetSegment ==
-                   null;
         // Once the segment ahead is gone, this segment removes itself too, so a broken chain
         // clears from the front backwards. Destroy is deferred, so the rest of this tick still
         // runs.
-        if (flag)
+        if (TargetSegment == null)
         {
             Object.Destroy(gameObject);
         }
 
-        var val = TargetSegment;
         // This guard skips recording when the target is gone. That keeps null from being read this
         // tick.
-        if (val)
+        if (TargetSegment)
         {
             LocationArray.Push(TargetSegment.transform.position);
             RotationArray.Push(TargetSegment.transform.rotation);
