@@ -186,7 +186,7 @@ public class EelminerskriptFirst : MonoBehaviour
 
 		else
 		{
-		this.transform.Rotate(0,0.5f*-1,0);
+		this.transform.Rotate(0,-0.5f,0);
 		directionAngle-=0.5f;
 		}
 	}
