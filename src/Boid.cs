@@ -29,83 +29,80 @@ public class Boid : MonoBehaviour {
 
     // Update component
     public void Update() {
-        Boid cs = this;
-
         // LookAt is used only to compute the target rotation; the old rotation is restored and
         // then slerped toward it.
-        Quaternion p = transform.rotation;
+        Quaternion oldRotation = transform.rotation;
         transform.LookAt(GameObject.Find("Target").transform.position);
         Quaternion trot = transform.rotation;
-        transform.rotation = p;
+        transform.rotation = oldRotation;
         transform.rotation = Quaternion.Slerp(transform.rotation, trot, Time.deltaTime * 4f);
 
         v = Vector3.Normalize(GameObject.Find("Target").transform.position - transform.position);
 
         // Moves 1/14 of a unit per frame toward the target, independent of frame rate.
         transform.position = transform.position + v / 14;
-        transform.position = transform.position + (cs.Cohesion() * sp - cs.Separation() * sp);
-        transform.rotation = Quaternion.Slerp(transform.rotation, cs.Alignment(), Time.deltaTime * 1.5f);
+        transform.position = transform.position + (Cohesion() * sp - Separation() * sp);
+        transform.rotation = Quaternion.Slerp(transform.rotation, Alignment(), Time.deltaTime * 1.5f);
     }
 
     public void Bound() {
-        float tmpf = 0.2f;
         // Casting 0.2 to int gives 0, so Bound only ever zeroes components of v.
-        int velocity = (int)tmpf;
+        int speed = (int)0.2f;
         if (transform.position.x < vMin.x) {
-            v.x = velocity;
+            v.x = speed;
         } else if (transform.position.x > vMax.x) {
-            v.x = velocity * -1;
+            v.x = speed * -1;
         }
         if (transform.position.y < vMin.y) {
-            v.y = velocity;
+            v.y = speed;
         } else if (transform.position.y > vMax.y) {
-            v.y = velocity * -1;
+            v.y = speed * -1;
         }
         if (transform.position.z < vMin.z) {
-            v.z = velocity;
+            v.z = speed;
         } else if (transform.position.z > vMax.z) {
-            v.z = velocity * -1;
+            v.z = speed * -1;
         }
     }
 
     // Check if we're not too close to others
     public Vector3 Separation() {
-        Vector3 vector3 = Vector3.zero;
+        Vector3 separation = Vector3.zero;
         for (int i = 0; i < boids.Length; i++) {
             // Both loops use the same 3-unit radius; the result is normalized, so only direction
             // matters, and zero neighbours give a zero vector.
             if (Vector3.Distance(boids[i].transform.position, transform.position) < influence && boids[i] != gameObject) {
-                vector3 = vector3 - (transform.position - boids[i].transform.position);
+                separation = separation - (transform.position - boids[i].transform.position);
             }
         }
-        return vector3.normalized;
+        return separation.normalized;
     }
 
     // Align with other boids
     public Quaternion Alignment() {
-        Quaternion quaternion = Quaternion.identity;
+        Quaternion alignment = Quaternion.identity;
         for (int i = 0; i < boids.Length; i++) {
             if (boids[i] != gameObject && Vector3.Distance(boids[i].transform.position, transform.position) < influence) {
                 // Repeated half-way slerps weight later neighbours more; with none, identity is
                 // returned.
-                quaternion = Quaternion.Slerp(quaternion, boids[i].transform.rotation, 0.5f);
+                alignment = Quaternion.Slerp(alignment, boids[i].transform.rotation, 0.5f);
             }
         }
-        return quaternion;
+        return alignment;
     }
 
     // Mov to agerage pos of the flock
     public Vector3 Cohesion() {
-        Vector3 vector3 = Vector3.zero;
+        Vector3 cohesion = Vector3.zero;
         for (int i = 0; i < boids.Length; i++) {
             if (boids[i] != gameObject && Vector3.Distance(boids[i].transform.position, transform.position) < influence) {
-                vector3 = vector3 + (boids[i].transform.position - transform.position);
+                cohesion = cohesion + (boids[i].transform.position - transform.position);
             }
         }
         // Dividing by 3 does not change the direction after normalizing; the sum of the offsets
         // to the neighbours points toward their average position.
-        vector3 /= 3;
-        return vector3.normalized;
+        cohesion /= 3;
+        return cohesion.normalized;
     }
 
     public void Main() {}
