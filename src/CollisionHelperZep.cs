@@ -63,15 +63,15 @@ public class CollisionHelperZep : MonoBehaviour
 
         if (other.gameObject == playerOne)
         {
-            GameObject gameObject = GameObject.Find("PlaneNew");
+            GameObject plane = GameObject.Find("PlaneNew");
             momentum = (Vector3)RuntimeServices.InvokeBinaryOperator("op_Division",
                 RuntimeServices.InvokeBinaryOperator("op_Addition",
                     RuntimeServices.InvokeBinaryOperator("op_Multiply",
-                        RuntimeServices.InvokeBinaryOperator("op_Division", RuntimeServices.GetProperty(gameObject.GetComponent("PlanebewegungRev"), "myspeed"), 3),
-                        gameObject.transform.forward), gameObject.transform.forward * 0.2f), daempfer);
+                        RuntimeServices.InvokeBinaryOperator("op_Division", RuntimeServices.GetProperty(plane.GetComponent("PlanebewegungRev"), "myspeed"), 3),
+                        plane.transform.forward), plane.transform.forward * 0.2f), daempfer);
             momentum.y = 0;
-            RuntimeServices.SetProperty(gameObject.GetComponent("PlanebewegungRev"), "myspeed", RuntimeServices.InvokeBinaryOperator("op_Multiply",
-                RuntimeServices.GetProperty(gameObject.GetComponent("PlanebewegungRev"), "myspeed"), 0.75f));
+            RuntimeServices.SetProperty(plane.GetComponent("PlanebewegungRev"), "myspeed", RuntimeServices.InvokeBinaryOperator("op_Multiply",
+                RuntimeServices.GetProperty(plane.GetComponent("PlanebewegungRev"), "myspeed"), 0.75f));
             // A player ram starts the repulsion at 0.4. It decays 4% per step and stops below 0.1,
             // after about 34 steps.
             abstossung = 0.4f;
