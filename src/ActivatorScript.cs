@@ -19,7 +19,7 @@ public class ActivatorScript : MonoBehaviour {
             if ((new Vector2(
                 planeOne.transform.position.x,
                 planeOne.transform.position.z
-                ) - new Vector2(35.6f, -1 * 42.5f)).sqrMagnitude
+                ) - new Vector2(35.6f, -42.5f)).sqrMagnitude
                 < 3000) {
                     // Both menu flags are set by name through the Boo runtime, so renaming those
                     // fields breaks this silently.
@@ -29,7 +29,7 @@ public class ActivatorScript : MonoBehaviour {
             if ((new Vector2(
                 planeOne.transform.position.x,
                 planeOne.transform.position.z
-                ) - new Vector2(-1 * 58.1f, 99.3f)).sqrMagnitude
+                ) - new Vector2(-58.1f, 99.3f)).sqrMagnitude
                 < 3000) {
                     Boo.Lang.Runtime.RuntimeServices.SetProperty(ShopMenu.GetComponent("GUIMenuShop"), "running", true);
                     Boo.Lang.Runtime.RuntimeServices.SetProperty(GameObject.Find("PlaneNew").GetComponent("PlanebewegungRev"), "pausiert", true);
