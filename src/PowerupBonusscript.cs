@@ -27,7 +27,7 @@ public class PowerupBonusscript : MonoBehaviour {
         counter++;
         transform.Rotate(0, 0.2f, 0);
         // Moves -0.3 along local z; because it also rotates, the drift path curves.
-        transform.Translate(0, 0, 0.3f * -1);
+        transform.Translate(0, 0, -0.3f);
 
         if (counter == 10){
             renderer.material.mainTexture = Textur1;
@@ -44,7 +44,7 @@ public class PowerupBonusscript : MonoBehaviour {
     /// Only a touch by "PlaneNew" pays out; a MoneyManager must exist or handler is null here.
     /// </summary>
     public void OnTriggerEnter(Collider other) {
-        GameObject playerobj = ((Collider)other).gameObject;
+        GameObject playerobj = other.gameObject;
 
         if (!collected && playerobj == GameObject.Find("PlaneNew")) {
             collected = true;
@@ -59,7 +59,7 @@ public class PowerupBonusscript : MonoBehaviour {
     /// object is removed.
     /// </summary>
     public void OnTriggerStay(Collider other) {
-        GameObject playerobj = ((Collider)other).gameObject;
+        GameObject playerobj = other.gameObject;
         
         if (!collected && playerobj == GameObject.Find("PlaneNew")) {
             collected = true;
