@@ -61,7 +61,7 @@ public class Powerupscript : MonoBehaviour {
     /// Any trigger contact removes the item, but only the two player objects get the payout.
     /// </summary>
     public void OnTriggerEnter(Collider other) {
-        GameObject playerobj = ((Collider)other).gameObject;
+        GameObject playerobj = other.gameObject;
 
         if (!collected && (playerobj == GameObject.Find("PlaneNew") || playerobj == GameObject.Find("PlaneNewBox"))) {
             collected = true;
@@ -75,7 +75,7 @@ public class Powerupscript : MonoBehaviour {
     }
     
     public void OnTriggerStay(Collider other) {
-        GameObject playerobj = ((Collider)other).gameObject;
+        GameObject playerobj = other.gameObject;
         
         if (!collected && (playerobj == GameObject.Find("PlaneNew") || playerobj == GameObject.Find("PlaneNewBox"))) {
             collected = true;

@@ -57,7 +57,7 @@ public class Powerupscript2 : MonoBehaviour {
     /// Any trigger contact destroys the item; only "PlaneNew" or "PlaneNewBox" gets the payout.
     /// </summary>
     public void OnTriggerEnter(Collider other) {
-        GameObject playerobj = ((Collider)other).gameObject;
+        GameObject playerobj = other.gameObject;
 
         if (!collected && (playerobj == GameObject.Find("PlaneNew") || playerobj == GameObject.Find("PlaneNewBox"))) {
             collected = true;
@@ -71,7 +71,7 @@ public class Powerupscript2 : MonoBehaviour {
     }
     
     public void OnTriggerStay(Collider other) {
-        GameObject playerobj = ((Collider)other).gameObject;
+        GameObject playerobj = other.gameObject;
         
         if (!collected && (playerobj == GameObject.Find("PlaneNew") || playerobj == GameObject.Find("PlaneNewBox"))) {
             collected = true;
