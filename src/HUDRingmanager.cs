@@ -35,7 +35,6 @@ public class HUDRingmanager : MonoBehaviour
     // handing enemies within range to the free enemy rings
     public void FixedUpdate()
     {
-        HUDRingmanager haself = this;
         GameObject[] enemyshandler = null;
         enemyshandler = GameObject.FindGameObjectsWithTag("enemy");
         // Squared range, so enemies within about 173 units are handed to rings.
@@ -43,12 +42,12 @@ public class HUDRingmanager : MonoBehaviour
         // Runs one fade step per physics step until stepcounter reaches zero.
         if(activating == true) 
         {
-          haself.ShowAll();
+          ShowAll();
         }
         
         if(deactivating == true) 
         {
-          haself.FadeAll();
+          FadeAll();
         }
         
         // Only scans when at least one enemy ring is free; rings are filled in order 1, 2, 3, and
