@@ -198,22 +198,19 @@ if(Input.GetKeyDown(KeyCode.Mouse0) == true)
 	// setbet is the stake frozen at start; Payoff pays from it, so changing mybet afterwards does
 	// not change the payout.
 	setbet = mybet;
-	float a = 40 + 4;
 	 // Each axis is written through a copy because transform.position returns a struct; the start
 	 // point ends up at (44, 8, -37.34).
-	 Vector3 v = racemanager.transform.position;
-		 v.x = a;
-		 racemanager.transform.position = v;
+	 Vector3 position = racemanager.transform.position;
+		 position.x = 44;
+		 racemanager.transform.position = position;
 		 
-	int x = 4 + 4;
-	Vector3 y = racemanager.transform.position;
-		 y.y = x;
-		 racemanager.transform.position = y;
+	position = racemanager.transform.position;
+		 position.y = 8;
+		 racemanager.transform.position = position;
 		 
-	float z = -37.34f;
-	Vector3 an = racemanager.transform.position;
-		 an.z = z;
-		 racemanager.transform.position = an;
+	position = racemanager.transform.position;
+		 position.z = -37.34f;
+		 racemanager.transform.position = position;
 	
 	// All three ghosts get the same course number before the race starts, so they fly the chosen
 	// course.
